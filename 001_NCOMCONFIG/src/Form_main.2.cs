@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
 using System.Windows.Forms;
+using Driver;
 using System.Net;
 using System.Net.NetworkInformation;
 

@@ -7,6 +7,7 @@ using System.Linq;
 using System.IO;
 using System.Xml;
 using System.Threading;
+using Driver;
 
 namespace NCOM_CONFIG
 {

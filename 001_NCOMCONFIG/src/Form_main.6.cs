@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Driver;
 using System.Net.NetworkInformation;
 
 namespace NCOM_CONFIG

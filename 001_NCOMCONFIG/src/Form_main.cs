@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Driver;
 
 namespace NCOM_CONFIG
 {
@@ -498,9 +499,9 @@ namespace NCOM_CONFIG
 
         private void worker()
         {
+            Form_Waiting myForm = new Form_Waiting();
             try
             {
-                Form_Waiting myForm = new Form_Waiting();
                 Point location = this.Location;
                 location.X += 235;
                 location.Y += 300;
@@ -509,6 +510,8 @@ namespace NCOM_CONFIG
             }
             catch (ThreadAbortException)
             {
+                // Under Mono an aborted thread leaves its window on screen, so it is closed here.
+                myForm.Dispose();
             }
         }
 

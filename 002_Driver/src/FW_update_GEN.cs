@@ -4,6 +4,7 @@ using Microsoft.Win32;
 using System.Text;
 using System.Threading;
 using System.Net.Sockets;
+using NCOM_CONFIG;
 
 namespace Driver
 {
@@ -62,9 +63,9 @@ namespace Driver
     
     public partial class Form_WIRELESSUPDATE : System.Windows.Forms.Form
     {
-        String IPSTR;
-        TcpClient clientSocket;
-        NetworkStream serverStream;
+        protected String IPSTR;
+        protected TcpClient clientSocket;
+        protected NetworkStream serverStream;
         /// <summary>
         /// Advanced once per packet sent and once per reply read, so each exchange uses up two
         /// numbers.
@@ -88,11 +89,11 @@ namespace Driver
         byte[] tempbuf;
        
         int CNT = 0;
-        Form_SEARCH sm;
+        Form_main sm;
         byte[] DEVICEID = new byte[2];
         bool Connected=false;
 
-        public Form_WIRELESSUPDATE(Form_SEARCH searchform)
+        public Form_WIRELESSUPDATE(Form_main searchform)
         {
 
             sm = searchform;
@@ -352,7 +353,7 @@ namespace Driver
         /// One blocking connect attempt to TCP port 1325 on the UI thread. On success, serverStream
         /// becomes the stream that every packet uses. Each call creates a new TcpClient.
         /// </summary>
-        Boolean DetectDevice()
+        protected virtual Boolean DetectDevice()
         {
             bool detecttatus = true;
             
