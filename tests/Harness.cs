@@ -39,7 +39,7 @@ namespace NCOM_CONFIG.Tests
         {
             var m = typeof(Form_main).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
             try { return m.Invoke(Form, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
         }
 
         public void Click(string handler)

@@ -190,9 +190,9 @@ namespace NCOM_CONFIG
 
         private void PORT_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // ListView raises this event on deselection too, so switching items fires once with
-            // nothing selected; return then.
-            if (listView_server.SelectedIndices.Count == 0)
+            // Nothing to show with no device selected, or when PORT is cleared (StatusClear sets
+            // its index to -1 before a search); return then.
+            if (listView_server.SelectedIndices.Count == 0 || PORT.SelectedIndex < 0)
                 return;
             // The list row index is used directly as the index into DevicesList, so rows must be
             // in the same order as DevicesList.
