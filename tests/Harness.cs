@@ -72,6 +72,17 @@ namespace NCOM_CONFIG.Tests
             Click("button_search_Click");
         }
 
+        /// <summary>Waits for the search that a handler started through timer1.</summary>
+        public void WaitForTimerSearch()
+        {
+            WaitFor(() => !Field<Timer>("timer1").Enabled && Field<Button>("button_search").Enabled);
+        }
+
+        public DeviceList Device(string name)
+        {
+            return Devices.First(d => d.Name == name);
+        }
+
         /// <summary>Answers the next modal dialog: the handler gets the open form, true when done.</summary>
         public void Answer(Func<Form, bool> handler)
         {
@@ -126,6 +137,20 @@ namespace NCOM_CONFIG.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
+        }
+
+        /// <summary>Back to the device's factory state through the Default button.</summary>
+        public void RestoreFactory(string name)
+        {
+            Select(name);
+            Press("Yes");
+            Click("button_default_Click");
+        }
+
+        /// <summary>The stand-in's request log, one line a request.</summary>
+        public static string[] DeviceLog()
+        {
+            return System.IO.File.ReadAllLines(Environment.GetEnvironmentVariable("NCOM_LOG"));
         }
 
         public void Dispose()
