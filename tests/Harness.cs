@@ -114,6 +114,9 @@ namespace NCOM_CONFIG.Tests
             }
         }
 
+        int unanswered;
+
+        /// <summary>An answer that fits no open dialog for 5 s is dropped, so a test fails, not hangs.</summary>
         void AnswerDialogs()
         {
             if (answers.Count == 0) return;
@@ -123,8 +126,14 @@ namespace NCOM_CONFIG.Tests
                 if (answers.Peek()(f))
                 {
                     answers.Dequeue();
+                    unanswered = 0;
                     return;
                 }
+            }
+            if (++unanswered > 50)
+            {
+                answers.Dequeue();
+                unanswered = 0;
             }
         }
 
