@@ -647,6 +647,10 @@ namespace Driver
                         progressBar1.Value = progressBar1.Maximum;
                     }
                 }
+                // The steps above follow the entry sizes and can fall short of Maximum, so a
+                // finished update fills the bar, as in UpdateAprom.
+                if (progressBar1.Maximum > progressBar1.Value)
+                    progressBar1.Value = progressBar1.Maximum;
                 this.Cursor = Cursors.Default;
             
             }
