@@ -65,6 +65,7 @@ namespace NCOM_CONFIG.Tests
         {
             Rows.Cast<ListViewItem>().First(i => i.Text.StartsWith(name)).Selected = true;
             Application.DoEvents();
+            Assert.StartsWith(name, Text("text_NAME"));
         }
 
         public void Search()
@@ -93,6 +94,17 @@ namespace NCOM_CONFIG.Tests
         public void Press(string button)
         {
             Answer(f => f.GetType().Name == "MessageBoxForm" && PressButton(f, button));
+        }
+
+        /// <summary>Types path into the next file dialog and presses its Save or Open button.</summary>
+        public void ChooseFile(string path)
+        {
+            Answer(f =>
+            {
+                if (f.GetType().Name != "DialogForm") return false;
+                All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                return PressButton(f, "Save") || PressButton(f, "Open");
+            });
         }
 
         public bool PressButton(Form f, string text)

@@ -175,7 +175,8 @@ namespace NCOM_CONFIG
 					search = "/Device/SETTINGS[@PORT='"+absPort+"']/SERIAL/MASK";
 					node =  xmldoc.SelectSingleNode(search);
 					if(node != null){
-						int mask = int.Parse(node.InnerText);
+						// Export writes the mask and filter as eight hex digits.
+						int mask = Convert.ToInt32(node.InnerText, 16);
 						// The 32-bit mask is stored low byte first. For example, 0x12345678
 						// becomes 78 56 34 12 at offsets 2..5.
 						devlist.settings[(absPort - 1)*38+2] = (byte)(mask & 0xFF); //CAN_Mask;
@@ -187,7 +188,7 @@ namespace NCOM_CONFIG
 					search = "/Device/SETTINGS[@PORT='"+absPort+"']/SERIAL/FILTER";
 					node =  xmldoc.SelectSingleNode(search);
 					if(node != null){
-						int filter = int.Parse(node.InnerText);
+						int filter = Convert.ToInt32(node.InnerText, 16);
 						devlist.settings[(absPort - 1)*38+6] = (byte)(filter & 0xFF); //CAN_Filter;
 						devlist.settings[(absPort - 1)*38+7] = (byte)((filter>>8) &0xFF); //CAN_Filter;
 						devlist.settings[(absPort - 1)*38+8] = (byte)((filter>>16) &0xFF); //CAN_Filter;
@@ -652,7 +653,10 @@ namespace NCOM_CONFIG
 					porttag.AppendChild(netnode);
 
 					node = xmldoc.CreateElement("MODE");
-					// This is the reverse of the import table. Unknown codes are written as 0.
+					// This is the reverse of the import table. Unknown codes are written as 0. Bit 8
+					// is the multicast flag, written as UDP_MODE below, so it is cleared first, as
+					// NET_MODE_Index does.
+					ds.NET_MODE &= ~0x08;
 					if(ds.NET_MODE == 32){
 						node.InnerText = "0";
 					}else if(ds.NET_MODE == 0){
