@@ -64,8 +64,7 @@ namespace NCOM_CONFIG.Tests
         public void Select(string name)
         {
             Rows.Cast<ListViewItem>().First(i => i.Text.StartsWith(name)).Selected = true;
-            Application.DoEvents();
-            Assert.StartsWith(name, Text("text_NAME"));
+            WaitFor(() => Text("text_NAME").StartsWith(name), 3000);
         }
 
         public void Search()
