@@ -653,9 +653,9 @@ namespace NCOM_CONFIG
 					porttag.AppendChild(netnode);
 
 					node = xmldoc.CreateElement("MODE");
-					// This is the reverse of the import table. Unknown codes are written as 0. Bit 8
-					// is the multicast flag, written as UDP_MODE below, so it is cleared first, as
-					// NET_MODE_Index does.
+					// This is the reverse of the import table. Unknown codes are written as 0. The
+					// multicast flag (value 8) is written as UDP_MODE below, so it is cleared first,
+					// as NET_MODE_Index does.
 					ds.NET_MODE &= ~0x08;
 					if(ds.NET_MODE == 32){
 						node.InnerText = "0";
