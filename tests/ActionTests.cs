@@ -21,27 +21,13 @@ namespace NCOM_CONFIG.Tests
             }
         }
 
-        /// <summary>Fills the login dialog with this login and presses OK, or Cancel with none.</summary>
-        static System.Func<Form, bool> Login(App app, string user, string pass)
-        {
-            return f =>
-            {
-                if (f.GetType().Name != "Form_httpAuth") return false;
-                var boxes = App.All(f).OfType<TextBox>().ToList();
-                if (user == null) return app.PressButton(f, "Cancel");
-                boxes[0].Text = user;
-                boxes[1].Text = pass;
-                return app.PressButton(f, "OK");
-            };
-        }
-
         /// <summary>Reboots Air-E from a new window, answering the login dialog with this login.</summary>
         static App RebootAirE(string user, string pass)
         {
             var app = new App();
             app.Select("Air-E");
             app.Press("Yes");
-            app.Answer(Login(app, user, pass));
+            app.Login(user, pass);
             if (pass == "wrong") app.Press("OK");
             app.Click("button_Reset_Click");
             return app;

@@ -95,6 +95,20 @@ namespace NCOM_CONFIG.Tests
             Answer(f => f.GetType().Name == "MessageBoxForm" && PressButton(f, button));
         }
 
+        /// <summary>Fills the next login dialog with this login and presses OK, or Cancel with none.</summary>
+        public void Login(string user, string pass)
+        {
+            Answer(f =>
+            {
+                if (f.GetType().Name != "Form_httpAuth") return false;
+                if (user == null) return PressButton(f, "Cancel");
+                var boxes = All(f).OfType<TextBox>().ToList();
+                boxes[0].Text = user;
+                boxes[1].Text = pass;
+                return PressButton(f, "OK");
+            });
+        }
+
         /// <summary>Types path into the next file dialog and presses its Save or Open button.</summary>
         public void ChooseFile(string path)
         {

@@ -67,7 +67,7 @@ namespace NCOM_CONFIG.Tests
                 ProgressBar bar = null;
                 app.Press("Yes");
                 if (device == "Air-E")
-                    app.Answer(f => f is Form_httpAuth && SetLogin(app, f));
+                    app.Login("operator", "air-e-2026");
                 app.Answer(f => { opened = f.GetType(); return ChooseAndUpdate(Package(id0, id1))(f); });
                 app.Answer(f => { bar = f is Form_WIRELESSUPDATE ? Part<ProgressBar>(f, "progressBar1") : null; return CloseWhenDone(f); });
                 app.Click("button_update_Click");
@@ -78,14 +78,6 @@ namespace NCOM_CONFIG.Tests
                 Assert.Equal(Firmware, File.ReadAllBytes(Path.Combine(store, "fw.bin")));
                 Assert.Equal(Page, File.ReadAllBytes(Path.Combine(store, "page.htm")));
             }
-        }
-
-        static bool SetLogin(App app, Form f)
-        {
-            var boxes = App.All(f).OfType<TextBox>().ToList();
-            boxes[0].Text = "operator";
-            boxes[1].Text = "air-e-2026";
-            return app.PressButton(f, "OK");
         }
 
         [Fact]
