@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace NCOM_CONFIG
 {
     /// <summary>
-    /// Shown on its own thread while SendMSG searches. SendMSG sets its location.
+    /// Shown while SendMSG searches. SendMSG sets its location.
     /// </summary>
     public class Form_Waiting : Form
     {

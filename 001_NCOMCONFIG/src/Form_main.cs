@@ -497,22 +497,16 @@ namespace NCOM_CONFIG
             }
         }
 
-        private void worker()
+        private Form_Waiting worker()
         {
             Form_Waiting myForm = new Form_Waiting();
-            try
-            {
-                Point location = this.Location;
-                location.X += 235;
-                location.Y += 300;
-                myForm.Location = location;
-                Application.Run(myForm);
-            }
-            catch (ThreadAbortException)
-            {
-                // Under Mono an aborted thread leaves its window on screen, so it is closed here.
-                myForm.Dispose();
-            }
+            Point location = this.Location;
+            location.X += 235;
+            location.Y += 300;
+            myForm.Location = location;
+            myForm.Show();
+            Application.DoEvents();
+            return myForm;
         }
 
         private void SendMSG()
@@ -526,10 +520,9 @@ namespace NCOM_CONFIG
             // Search stays disabled until the whole scan completes, so a second click cannot start
             // an overlapping scan on the same socket list.
             button_search.Enabled = false;
-            // The search blocks the UI thread, so the waiting form gets its own thread and message
-            // loop to stay responsive.
-            Thread thread = new Thread(new ThreadStart(worker));
-            thread.Start();
+            // The search blocks the UI thread, so the waiting form is shown on it and painted by one
+            // pass over the pending messages before the scan starts.
+            Form_Waiting waiting = worker();
             DEV_NUMBER = 0;
             RecvMSGLists = new System.Collections.Generic.List<byte[]>();
             DevicesList.Clear();
@@ -668,17 +661,8 @@ namespace NCOM_CONFIG
             text_TYPE.Visible = true;
             text_HW.Visible = true;
             Cursor.Current = Cursors.Default;
-            // The waiting form runs its own message loop on a separate thread, and it is ended by
-            // aborting that thread. The worker swallows the ThreadAbortException, and Join waits
-            // for that thread to finish before search is enabled again.
-            try
-            {
-                thread.Abort();
-            }
-            catch
-            {
-            }
-            thread.Join();
+            // The waiting form is closed once the scan has ended, before search is enabled again.
+            waiting.Close();
             button_search.Enabled = true;
         }
 
