@@ -22,6 +22,15 @@ namespace NCOM_CONFIG.Tests
         readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
         readonly Timer answerer = new Timer { Interval = 100 };
 
+        /// <summary>
+        /// Mono compiles its web stack on first use, which here takes most of the 500 ms that the
+        /// program gives a request; one request before the first test keeps that out of them.
+        /// </summary>
+        static App()
+        {
+            using (var web = new System.Net.WebClient()) web.DownloadString("http://10.77.0.3/");
+        }
+
         public App()
         {
             answerer.Tick += (s, e) => AnswerDialogs();
