@@ -118,7 +118,8 @@ namespace Driver
 
             GENopenFileDialog1.ShowDialog();
             textBox_file.Text = GENopenFileDialog1.FileName;
-            sm.LastFWPATH = GENopenFileDialog1.InitialDirectory;      
+            if (GENopenFileDialog1.FileName != string.Empty)
+                sm.LastFWPATH = System.IO.Path.GetDirectoryName(GENopenFileDialog1.FileName);
         } //Button_FILE
               
         /// <summary>
@@ -152,8 +153,12 @@ namespace Driver
 
             try
             {
-                serverStream.Read(ReadReportBuffer, 0, 1024);          
-                
+                // A reply is 64 bytes and may come in pieces; a connection that closes first
+                // fails the read.
+                int got = 0, n;
+                while (got < 64 && (n = serverStream.Read(ReadReportBuffer, got, 1024 - got)) > 0)
+                    got += n;
+                isok = got >= 64;
             }
             catch
             {
@@ -323,12 +328,12 @@ namespace Driver
                     postData = "__SL_P_FWU=1";
 
                     byteArray = System.Text.Encoding.ASCII.GetBytes(postData);
-                    using (System.IO.Stream dataStream = req.GetRequestStream())
-                    {
-                        dataStream.Write(byteArray, 0, byteArray.Length);
-                    }
                     try
                     {
+                        using (System.IO.Stream dataStream = req.GetRequestStream())
+                        {
+                            dataStream.Write(byteArray, 0, byteArray.Length);
+                        }
                         using (System.Net.WebResponse response = req.GetResponse())
                         using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
                         {
@@ -365,6 +370,7 @@ namespace Driver
             }
             catch
             {
+                clientSocket.Close();
                 detecttatus = false;
                 return detecttatus;
             }
@@ -633,6 +639,7 @@ namespace Driver
                         {
                             MessageBox.Show("Update failed!!");
                             this.Cursor = Cursors.Default;
+                            clientSocket.Close();
                             return;
                         }
                     }

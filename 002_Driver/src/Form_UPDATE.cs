@@ -32,6 +32,7 @@ namespace Driver
             }
             catch
             {
+                clientSocket.Close();
                 return false;
             }
             serverStream = clientSocket.GetStream();
