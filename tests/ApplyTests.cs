@@ -70,6 +70,33 @@ namespace NCOM_CONFIG.Tests
         }
 
         [Fact]
+        public void OnAnotherSubnetAnAutomaticAddressStaysAutomatic()
+        {
+            using (var app = new App())
+            {
+                app.Select("Far-D");
+                app.Choose("text_TYPE", "DHCP/AutoIP");
+                app.Press("Yes"); app.Press("OK");
+                app.Click("button1_Click");
+                app.Search();
+                app.Select("Far-D");
+                app.Type("text_NAME", "Far-D2");
+                app.Press("Yes"); app.Press("OK");
+                app.Click("button1_Click");
+                app.Search();
+                Assert.Equal(0, app.Device("Far-D2").flag);
+
+                app.Select("Far-D2");
+                app.Type("text_NAME", "Far-D");
+                app.Choose("text_TYPE", "Static IP");
+                app.Press("Yes"); app.Press("OK");
+                app.Click("button1_Click");
+                app.Search();
+                Assert.Equal(0x80, app.Device("Far-D").flag);
+            }
+        }
+
+        [Fact]
         public void AnIncompleteAddressIsRefusedAndNothingIsSent()
         {
             using (var app = new App())

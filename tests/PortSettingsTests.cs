@@ -18,6 +18,7 @@ namespace NCOM_CONFIG.Tests
                 app.Choose("COMBOBOX_PARITY", "Even");
                 app.Choose("COMBOBOX_STOP", "2");
                 app.Choose("COMBOBOX_FLOW", "Hardware");
+                app.Type("COMBOBOX_NET_TIMEOUT", "");
                 app.Choose("COMBOBOX_NETMODE", "TCP Raw - Client");
                 app.Type("COMBOBOX_NET_DST_IP", "10.77.0.1");
                 app.Type("COMBOBOX_NET_DST_PORT", "5000");
@@ -46,6 +47,7 @@ namespace NCOM_CONFIG.Tests
                 app.Type("CAN_FILTER", "00000100");
                 app.Choose("CAN_TS", "On");
                 app.Type("COMBOBOX_NET_LPORT", "4100");
+                app.Type("COMBOBOX_NET_DST_PORT", "");
                 app.Field<CheckBox>("COMBOBOX_NET_DEF").Checked = true;
                 app.Press("OK");
                 app.Field<Button>("BNET_UPDATE").PerformClick();
@@ -56,6 +58,21 @@ namespace NCOM_CONFIG.Tests
                 app.Select("Can-B");
                 Assert.Equal("250k 000001FF 00000100 On TCP Raw - Server 4100", string.Join(" ", new[] { "CAN_BITRATE", "CAN_MASK", "CAN_FILTER", "CAN_TS", "COMBOBOX_NETMODE", "COMBOBOX_NET_LPORT" }.Select(app.Text)));
                 app.RestoreFactory("Can-B");
+            }
+        }
+
+        [Fact]
+        public void ASaveThatDoesNotReachTheDeviceFailsAndKeepsTheLocalCopy()
+        {
+            using (var app = new App())
+            {
+                app.Select("Far-D");
+                var before = app.Device("Far-D").settings.ToArray();
+                app.Choose("COMBOBOX_BR", "9600");
+                app.Press("OK");
+                app.Field<Button>("BNET_UPDATE").PerformClick();
+                Assert.Equal(new[] { "Update failed!!" }, app.Messages);
+                Assert.Equal(before, app.Device("Far-D").settings);
             }
         }
 

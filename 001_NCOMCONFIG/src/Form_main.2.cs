@@ -149,7 +149,7 @@ namespace NCOM_CONFIG
         {
             text_NAME.Text = DevicesList[n].Name;
             // FW_VER holds major*100 + minor, so 123 is shown as "1.23".
-            text_FW.Text = string.Format("{0}.{1}", DevicesList[n].FW_VER / 100, DevicesList[n].FW_VER % 100);
+            text_FW.Text = string.Format("{0}.{1:00}", DevicesList[n].FW_VER / 100, DevicesList[n].FW_VER % 100);
             //Product
             text_PRO.Text = IDtoProductNAME(DevicesList[n].ID);
             text_SN.Text = DevicesList[n].SN.ToString();
@@ -295,9 +295,8 @@ namespace NCOM_CONFIG
                 SetCOMBOBOXMODE(3);
             }
 
-            // These UDP buffer controls are only ever made visible here, never hidden. Once shown
-            // for a device with udp 161, they stay visible for later devices, which then display
-            // "0".
+            // These UDP buffer controls show only for a device with udp 161; another device
+            // hides them again.
             if(DevicesList[n].udp == 161)
             {
                 LBUF_INFO.Visible = true;
@@ -307,6 +306,8 @@ namespace NCOM_CONFIG
                 LNET_UDP_BUF.Visible = true;
                 LNET_UDP_TIME.Visible = true;
             }
+            else
+                LBUF_INFO.Visible = LTIME_INFO.Visible = NET_UDP_BUF.Visible = NET_UDP_TIME.Visible = LNET_UDP_BUF.Visible = LNET_UDP_TIME.Visible = false;
             //GUI COM
             Device_Settings MyTemp = new Device_Settings();
             // Mode 0 decodes the raw settings as serial, while SetCANTab passes 1. The port shown
@@ -396,6 +397,8 @@ namespace NCOM_CONFIG
                 LNET_UDP_BUF.Visible = true;
                 LNET_UDP_TIME.Visible = true;
             }
+            else
+                LBUF_INFO.Visible = LTIME_INFO.Visible = NET_UDP_BUF.Visible = NET_UDP_TIME.Visible = LNET_UDP_BUF.Visible = LNET_UDP_TIME.Visible = false;
             //GUI COM
             Device_Settings MyTemp = new Device_Settings();
             SettingsEncode(1, DevicesList[DEV_NUMBER].settings, ref MyTemp, PORT.SelectedIndex);            
@@ -602,8 +605,9 @@ namespace NCOM_CONFIG
                             }
                             catch
                             {
-                                // If the request body cannot be sent, for example because the
-                                // device is unreachable, the click ends without any message.
+                                // The request body could not be sent, for example because the
+                                // device is unreachable.
+                                MessageBox.Show("Reboot failed!!");
                                 return;
                             }
                             try
@@ -631,6 +635,7 @@ namespace NCOM_CONFIG
                                         MessageBox.Show("Error");
 
                                     }
+                                    errorResponse.Close();
                                 }
                             }
                             // Only one retry is made. A second failure shows "Reboot failed!!" and
@@ -661,6 +666,7 @@ namespace NCOM_CONFIG
                                     }
                                     catch
                                     {
+                                        MessageBox.Show("Reboot failed!!");
                                         return;
                                     }
                                     try
@@ -745,6 +751,7 @@ namespace NCOM_CONFIG
                             }
                             catch
                             {
+                                MessageBox.Show("Reset to default failed!!");
                                 return;
                             }
                             try
@@ -768,6 +775,7 @@ namespace NCOM_CONFIG
                                     {
                                         MessageBox.Show("Error");
                                     }
+                                    errorResponse.Close();
                                 }
                             }
                             if (isErr)
@@ -796,6 +804,7 @@ namespace NCOM_CONFIG
                                     }
                                     catch
                                     {
+                                        MessageBox.Show("Reset to default failed!!");
                                         return;
                                     }
                                     try

@@ -96,6 +96,11 @@ namespace NCOM_CONFIG
                 Chg_DEV = new DeviceList();     
 
                     Chg_DEV = DevicesList[DEV_NUMBER];
+                    // The struct copy shares its arrays with the record; own ones keep a refused or
+                    // invalid entry out of the device list.
+                    Chg_DEV.static_IP = new byte[4];
+                    Chg_DEV.subnet = new byte[4];
+                    Chg_DEV.gateway = new byte[4];
 
                     // subflag records whether the chosen mode differs from the device's current
                     // mode. Flag 0x80 means static addressing; index 0 of text_TYPE selects
@@ -122,7 +127,7 @@ namespace NCOM_CONFIG
                         {
                             try
                             {
-                                // Each octet is stored both in the device record and in the local
+                                // Each octet is stored both in Chg_DEV and in the local
                                 // array. A fifth octet makes the index go past 3 and throws, which
                                 // the catch reports as invalid input.
                                 Chg_DEV.static_IP[LoopCount] = Convert.ToByte(s);                                
@@ -215,10 +220,9 @@ namespace NCOM_CONFIG
                                 return;
                             }
 
-                            // When the mode is not being switched, the flag is still set to
-                            // static. This path always sends the static settings that were
-                            // entered.
-                            Chg_DEV.flag = 0x80;
+                            // The mode is not being switched, so the flag stays as it is. The
+                            // static settings that were entered are sent either way.
+                            Chg_DEV.flag = DevicesList[lb].flag;
                         }
 
                         Chg_DEV.Name = text_NAME.Text;
@@ -317,7 +321,7 @@ namespace NCOM_CONFIG
                 if (MessageBox.Show("Are you sure you want to change the server name?", "NCOM Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     //REQUEST TO CHANGE DEVICE NAME 
-                    string uriForName = string.Format("http://{0}.{1}.{2}.{3}/misc.cgi?modname={4}&", DevicesList[lb].IP[0], DevicesList[lb].IP[1], DevicesList[lb].IP[2], DevicesList[lb].IP[3], DevICE_NAME);
+                    string uriForName = string.Format("http://{0}.{1}.{2}.{3}/misc.cgi?modname={4}&", DevicesList[lb].IP[0], DevicesList[lb].IP[1], DevicesList[lb].IP[2], DevicesList[lb].IP[3], Uri.EscapeDataString(DevICE_NAME));
 
                     // Each web request here is preceded by a forced collection and sets KeepAlive
                     // to false, so no pooled connection is reused between the rename and the

@@ -455,6 +455,7 @@ namespace NCOM_CONFIG
 			UDPsocket.Bind(inter);
 			
 			int n = UDPsocket.SendTo(MSG,ep);
+			UDPsocket.Close();
 			if(n!= 784)return false;
 			return true;
 		}

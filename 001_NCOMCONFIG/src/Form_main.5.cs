@@ -120,12 +120,14 @@ namespace NCOM_CONFIG
                 request.Method = "GET";
                 try
                 {
-                    // Any exception here is swallowed, including a timeout or a failed connection.
-                    // The local copy is then updated as if the device had accepted the change.
+                    // A timeout or a failed connection ends the save here, with the local copy
+                    // left as the device has it.
                     request.GetResponse().Close();
                 }
                 catch
                 {
+                    MessageBox.Show("Update failed!!");
+                    return;
                 }
                 DevicesList[DEV_NUMBER].settings[port * 38 + 0] = (byte)((MyItem)this.COMBOBOX_MODE.SelectedItem).value;
                 // int.Parse throws on empty or non-numeric baud text. This happens after the
@@ -261,6 +263,8 @@ namespace NCOM_CONFIG
                 }
                 catch
                 {
+                    MessageBox.Show("Update failed!!");
+                    return;
                 }
                 // The dotted text is stored in reverse order: the last octet goes to offset 17 and
                 // the first to 20. The same reversal is used for the UDP and multicast addresses.
@@ -287,24 +291,31 @@ namespace NCOM_CONFIG
                     DevicesList[DEV_NUMBER].settings[port * 38 + 31] = (byte)int.Parse(UDP_MIP_temp[1]);
                     DevicesList[DEV_NUMBER].settings[port * 38 + 32] = (byte)int.Parse(UDP_MIP_temp[0]);
                 }
-                // Success is shown whatever happened to the requests, because both responses
-                // ignore errors. The following stores run after the message, and an exception in
-                // them would leave the local copy partly updated.
+                // Both requests went through. The stores below run after the message and, like
+                // the request, take only the fields whose controls are enabled.
                 MessageBox.Show("Update Success!!");
 
-                // Timeout, ports and keep-alive are parsed and stored even when their controls are
-                // disabled and were not sent. Their text must still be a valid number.
-                int value = int.Parse(this.COMBOBOX_NET_TIMEOUT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 9] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 10] = (byte)((value >> 8) & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 11] = (byte)((value >> 16) & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 12] = (byte)((value >> 24) & 0xff);
-                value = int.Parse(this.COMBOBOX_NET_LPORT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 13] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 14] = (byte)((value >> 8) & 0xff);
-                value = int.Parse(this.COMBOBOX_NET_DST_PORT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 15] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 16] = (byte)((value >> 8) & 0xff);
+                int value;
+                if (this.COMBOBOX_NET_TIMEOUT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_TIMEOUT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 9] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 10] = (byte)((value >> 8) & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 11] = (byte)((value >> 16) & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 12] = (byte)((value >> 24) & 0xff);
+                }
+                if (this.COMBOBOX_NET_LPORT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_LPORT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 13] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 14] = (byte)((value >> 8) & 0xff);
+                }
+                if (this.COMBOBOX_NET_DST_PORT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_DST_PORT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 15] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 16] = (byte)((value >> 8) & 0xff);
+                }
                 // These stores repeat the IP writes above with the same values, so running them
                 // twice gives the same bytes.
                 if (COMBOBOX_NET_DST_IP.Enabled)
@@ -314,12 +325,18 @@ namespace NCOM_CONFIG
                     DevicesList[DEV_NUMBER].settings[port * 38 + 19] = (byte)int.Parse(IP_temp[1]);
                     DevicesList[DEV_NUMBER].settings[port * 38 + 20] = (byte)int.Parse(IP_temp[0]);
                 }
-                value = int.Parse(this.COMBOBOX_NET_UDP_LPORT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 21] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 22] = (byte)((value >> 8) & 0xff);
-                value = int.Parse(this.COMBOBOX_NET_UDP_DST_PORT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 23] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 24] = (byte)((value >> 8) & 0xff);
+                if (this.COMBOBOX_NET_UDP_LPORT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_UDP_LPORT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 21] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 22] = (byte)((value >> 8) & 0xff);
+                }
+                if (this.COMBOBOX_NET_UDP_DST_PORT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_UDP_DST_PORT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 23] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 24] = (byte)((value >> 8) & 0xff);
+                }
                 if (COMBOBOX_NET_UDP_DST_IP.Enabled)
                 {
                     DevicesList[DEV_NUMBER].settings[port * 38 + 25] = (byte)int.Parse(UDP_DIP_temp[3]);
@@ -366,15 +383,18 @@ namespace NCOM_CONFIG
                         break;
                 }
                 // The multicast flag is ORed in after the mode byte is written, so it must stay
-                // after the switch. For example, mode 4 with UDP mode 1 stores 5|8 = 13. This
-                // reads COMBOBOX_UDPMODE even when it is disabled.
-                if (((MyItem)this.COMBOBOX_UDPMODE.SelectedItem).value == 1)
+                // after the switch. For example, mode 4 with UDP mode 1 stores 5|8 = 13. As in the
+                // request, it counts only while COMBOBOX_UDPMODE is enabled.
+                if (this.COMBOBOX_UDPMODE.Enabled && ((MyItem)this.COMBOBOX_UDPMODE.SelectedItem).value == 1)
                 {
                     DevicesList[DEV_NUMBER].settings[port * 38 + 33] |= 8;
                 }
-                value = int.Parse(this.COMBOBOX_NET_KEEP.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 34] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 35] = (byte)((value >> 8) & 0xff);
+                if (this.COMBOBOX_NET_KEEP.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_KEEP.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 34] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 35] = (byte)((value >> 8) & 0xff);
+                }
 
                 if (NET_UDP_BUF.Enabled && NET_UDP_BUF.Visible)
                 {
@@ -426,6 +446,8 @@ namespace NCOM_CONFIG
                 }
                 catch
                 {
+                    MessageBox.Show("Update failed!!");
+                    return;
                 }
                 DevicesList[DEV_NUMBER].settings[port * 38 + 0] = (byte)((MyItem)this.CAN_MODE.SelectedItem).value;
                 // The bitrate is stored as the list index, but it is sent as the item's value. The
@@ -559,6 +581,8 @@ namespace NCOM_CONFIG
                 }
                 catch
                 {
+                    MessageBox.Show("Update failed!!");
+                    return;
                 }
                 // Same reversed IP order as the serial layout, moved up by 2. The remote IP uses
                 // offsets 19-22.
@@ -588,17 +612,27 @@ namespace NCOM_CONFIG
                 MessageBox.Show("Update Success!!");
                 // Timeout moves from offset 9 to 11 here. Keep this in step with the CAN offsets
                 // read by SettingsEncode.
-                int value = int.Parse(this.COMBOBOX_NET_TIMEOUT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 11] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 12] = (byte)((value >> 8) & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 13] = (byte)((value >> 16) & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 14] = (byte)((value >> 24) & 0xff);
-                value = int.Parse(this.COMBOBOX_NET_LPORT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 15] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 16] = (byte)((value >> 8) & 0xff);
-                value = int.Parse(this.COMBOBOX_NET_DST_PORT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 17] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 18] = (byte)((value >> 8) & 0xff);
+                int value;
+                if (this.COMBOBOX_NET_TIMEOUT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_TIMEOUT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 11] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 12] = (byte)((value >> 8) & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 13] = (byte)((value >> 16) & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 14] = (byte)((value >> 24) & 0xff);
+                }
+                if (this.COMBOBOX_NET_LPORT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_LPORT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 15] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 16] = (byte)((value >> 8) & 0xff);
+                }
+                if (this.COMBOBOX_NET_DST_PORT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_DST_PORT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 17] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 18] = (byte)((value >> 8) & 0xff);
+                }
                 if (COMBOBOX_NET_DST_IP.Enabled)
                 {
                     DevicesList[DEV_NUMBER].settings[port * 38 + 19] = (byte)int.Parse(IP_temp[3]);
@@ -606,12 +640,18 @@ namespace NCOM_CONFIG
                     DevicesList[DEV_NUMBER].settings[port * 38 + 21] = (byte)int.Parse(IP_temp[1]);
                     DevicesList[DEV_NUMBER].settings[port * 38 + 22] = (byte)int.Parse(IP_temp[0]);
                 }
-                value = int.Parse(this.COMBOBOX_NET_UDP_LPORT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 23] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 24] = (byte)((value >> 8) & 0xff);
-                value = int.Parse(this.COMBOBOX_NET_UDP_DST_PORT.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 25] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 26] = (byte)((value >> 8) & 0xff);
+                if (this.COMBOBOX_NET_UDP_LPORT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_UDP_LPORT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 23] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 24] = (byte)((value >> 8) & 0xff);
+                }
+                if (this.COMBOBOX_NET_UDP_DST_PORT.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_UDP_DST_PORT.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 25] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 26] = (byte)((value >> 8) & 0xff);
+                }
                 if (COMBOBOX_NET_UDP_DST_IP.Enabled)
                 {
                     DevicesList[DEV_NUMBER].settings[port * 38 + 27] = (byte)int.Parse(UDP_DIP_temp[3]);
@@ -655,13 +695,16 @@ namespace NCOM_CONFIG
                         DevicesList[DEV_NUMBER].settings[port * 38 + 35] = 2;
                         break;
                 }
-                if (((MyItem)this.COMBOBOX_UDPMODE.SelectedItem).value == 1)
+                if (this.COMBOBOX_UDPMODE.Enabled && ((MyItem)this.COMBOBOX_UDPMODE.SelectedItem).value == 1)
                 {
                     DevicesList[DEV_NUMBER].settings[port * 38 + 35] |= 8;
                 }
-                value = int.Parse(this.COMBOBOX_NET_KEEP.Text);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 36] = (byte)(value & 0xff);
-                DevicesList[DEV_NUMBER].settings[port * 38 + 37] = (byte)((value >> 8) & 0xff);
+                if (this.COMBOBOX_NET_KEEP.Enabled)
+                {
+                    value = int.Parse(this.COMBOBOX_NET_KEEP.Text);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 36] = (byte)(value & 0xff);
+                    DevicesList[DEV_NUMBER].settings[port * 38 + 37] = (byte)((value >> 8) & 0xff);
+                }
 
                 // udpsettings is indexed the same way for serial and CAN ports, because it has no
                 // model-dependent header.

@@ -636,9 +636,9 @@ namespace NCOM_CONFIG
                 ListViewItem item = new ListViewItem(DevicesList[i].Name);
                 item.SubItems.Add(String.Format("{0}.{1}.{2}.{3}", DevicesList[i].IP[0], DevicesList[i].IP[1], DevicesList[i].IP[2], DevicesList[i].IP[3]));
                 item.SubItems.Add(String.Format("{0}:{1}:{2}:{3}:{4}:{5}", DevicesList[i].MAC[0].ToString("X2"), DevicesList[i].MAC[1].ToString("X2"), DevicesList[i].MAC[2].ToString("X2"), DevicesList[i].MAC[3].ToString("X2"), DevicesList[i].MAC[4].ToString("X2"), DevicesList[i].MAC[5].ToString("X2")));
-                // FW_VER holds major times 100 plus minor. For example, 213 is shown as "2.13".
-                // The minor part is not zero-padded, so 205 is shown as "2.5".
-                item.SubItems.Add(String.Format("{0}.{1}", DevicesList[i].FW_VER / 100, DevicesList[i].FW_VER % 100));
+                // FW_VER holds major times 100 plus minor. For example, 213 is shown as "2.13"
+                // and 205 as "2.05".
+                item.SubItems.Add(String.Format("{0}.{1:00}", DevicesList[i].FW_VER / 100, DevicesList[i].FW_VER % 100));
                 // Only the first board ID byte decides the hardware column. Any ID other than the
                 // two V2 constants is shown as v1.0.
                 if (DevicesList[i].ID[0] == Constants.NCOM_111_V2 || DevicesList[i].ID[0] == Constants.NCOM_211_V2)
