@@ -17,7 +17,7 @@ namespace NCOM_CONFIG
         public byte[] subnet;
         public byte[] gateway;
         public byte[] settings;
-        public byte chechsum;
+        public byte checksum;
         public byte udp;
         public byte[] udpsettings;
     }

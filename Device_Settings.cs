@@ -1,7 +1,7 @@
 namespace NCOM_CONFIG
 {
     /// <summary>
-    /// One port's serial or CAN settings and its network block, as SettingsEncode decodes them.
+    /// One port's serial or CAN settings and its network block, as SettingsDecode decodes them.
     /// </summary>
     public struct Device_Settings
     {
@@ -25,7 +25,7 @@ namespace NCOM_CONFIG
         public int UdpLocalPort;
         public int UdpRemotePort;
         public byte[] UdpRemoteIP;
-        public byte[] UdpMoltiIP;
+        public byte[] UdpMultiIP;
         public int KeepAlive;
         public int UdpBuffer;
         public int UdpTimeout;

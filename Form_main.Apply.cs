@@ -45,7 +45,7 @@ namespace NCOM_CONFIG
         {
             int lb = DEV_NUMBER;          
             bool subflag = false;
-            string DevICE_NAME = text_NAME.Text; 
+            string deviceName = text_NAME.Text; 
 
             if (listView_server.SelectedIndices.Count == 0)
             {
@@ -53,7 +53,7 @@ namespace NCOM_CONFIG
                 return;
             }
 
-            bool check = true;
+            bool sameSubnet = true;
             // The adapter at the same index as the selected device is the one it was found
             // through; its mask decides whether the device is directly reachable.
             IPAddress NIC_subnet = GetSubnetMask(NETInterface[lb]);
@@ -61,7 +61,7 @@ namespace NCOM_CONFIG
                 byte[] ipAddress = NETInterface[lb].GetAddressBytes();
                 byte[] subnetMask = NIC_subnet.GetAddressBytes();
                 byte[] network = new byte[4];
-                byte[] broadcast = new byte[4];
+                byte[] deviceNetwork = new byte[4];
                 
                 for(int i=0; i<(int)4; i++)
                 {
@@ -69,12 +69,11 @@ namespace NCOM_CONFIG
                     network[i] &= (byte)subnetMask[i];
                 }
 
-                // Despite the name, this holds the device's network address, not a broadcast
-                // address, so it can be compared byte for byte with the PC's network address.
+                // The device's network address, compared byte for byte with the PC's.
                 for(int i=0; i<(int)4; i++)
                 {
-                    broadcast[i] = (byte)DevicesList[lb].IP[i];
-                    broadcast[i] &= (byte)(DevicesList[lb].subnet[3-i]);
+                    deviceNetwork[i] = (byte)DevicesList[lb].IP[i];
+                    deviceNetwork[i] &= (byte)(DevicesList[lb].subnet[3-i]);
                 }
 
                 // Any differing byte means the device is on another network than this adapter, so
@@ -82,15 +81,15 @@ namespace NCOM_CONFIG
                 // instead.
                 for (int i = 0; i < 4; i++)
                 {
-                    if (network[i] != broadcast[i])
+                    if (network[i] != deviceNetwork[i])
                     {                       
-                        check = false;                        
+                        sameSubnet = false;                        
                         break;
                     }
                 }
 
             //UDP Change IP
-            if (check == false)
+            if (sameSubnet == false)
             {      
                     DeviceList Chg_DEV;
                 Chg_DEV = new DeviceList();     
@@ -248,17 +247,17 @@ namespace NCOM_CONFIG
                         SendUDP[11] = Chg_DEV.IP[2];
                         SendUDP[12] = Chg_DEV.IP[3];
 
-                        byte[] ASCII1 = Encoding.ASCII.GetBytes(Chg_DEV.Name);
+                        byte[] nameBytes = Encoding.ASCII.GetBytes(Chg_DEV.Name);
 
                         // The name field is a fixed 40 bytes at offsets 23 to 62. Longer names are
                         // cut off and shorter ones are padded with zeros. Characters outside ASCII
                         // are turned into '?' by the encoder.
-                        for(int LoopEscape = 0; LoopEscape<40; LoopEscape++)
+                        for(int i = 0; i<40; i++)
                         {
-                            SendUDP[LoopEscape + 23] = 0x00;
-                            if(ASCII1.Count() > LoopEscape)
+                            SendUDP[i + 23] = 0x00;
+                            if(nameBytes.Count() > i)
                             {
-                                SendUDP[LoopEscape + 23] = ASCII1[LoopEscape];
+                                SendUDP[i + 23] = nameBytes[i];
                             }
                         }
                         
@@ -281,21 +280,21 @@ namespace NCOM_CONFIG
                         
                         // The 608 settings bytes fill offsets 76 to 683 unchanged, so options this
                         // tool does not edit go back to the device as they were read.
-                        for(int LoopEscape = 0; LoopEscape < 608; LoopEscape++)
+                        for(int i = 0; i < 608; i++)
                         {
-                            SendUDP[LoopEscape + 76] = Chg_DEV.settings[LoopEscape];
+                            SendUDP[i + 76] = Chg_DEV.settings[i];
                         }   
 
                         // The last byte is a checksum. It is cleared first so its old value does
                         // not count in the sum below.
                         SendUDP[0x30f] = 0x00;
                             
-                        for(int LoopEscape = 0; LoopEscape<0x30f; LoopEscape++)
+                        for(int i = 0; i<0x30f; i++)
                         {
                             // Byte subtraction wraps modulo 256, so afterwards all 0x310 bytes of
                             // the frame add up to zero. For example, if the other bytes add up to
                             // 0x2A5, their low byte is 0xA5, and the checksum becomes 0x5B.
-                            SendUDP[0x30f] -= SendUDP[LoopEscape];
+                            SendUDP[0x30f] -= SendUDP[i];
                         }
 
                         // The device's current address, not the new static one, is passed along
@@ -316,12 +315,12 @@ namespace NCOM_CONFIG
             //TCP Change IP & DEVICE NAME
 
             //Change DEVICE NAME
-            if (DevicesList[lb].Name.CompareTo(DevICE_NAME) !=0)
+            if (DevicesList[lb].Name.CompareTo(deviceName) !=0)
             {
                 if (MessageBox.Show("Are you sure you want to change the server name?", "NCOM Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     //REQUEST TO CHANGE DEVICE NAME 
-                    string uriForName = string.Format("http://{0}.{1}.{2}.{3}/misc.cgi?modname={4}&", DevicesList[lb].IP[0], DevicesList[lb].IP[1], DevicesList[lb].IP[2], DevicesList[lb].IP[3], Uri.EscapeDataString(DevICE_NAME));
+                    string uriForName = string.Format("http://{0}.{1}.{2}.{3}/misc.cgi?modname={4}&", DevicesList[lb].IP[0], DevicesList[lb].IP[1], DevicesList[lb].IP[2], DevicesList[lb].IP[3], Uri.EscapeDataString(deviceName));
 
                     // Each web request here is preceded by a forced collection and sets KeepAlive
                     // to false, so no pooled connection is reused between the rename and the

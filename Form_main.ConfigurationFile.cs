@@ -486,7 +486,7 @@ namespace NCOM_CONFIG
 				
 				node = xmldoc.CreateElement("PRODUCT");
 				string product = "";
-				bool unknow = false;
+				bool unknown = false;
 				// The product name is the model prefix plus an interface digit: 1 for RS232, 2 for
 				// RS422/485, 3 otherwise. If either part is not recognized, the name is "Unknow".
 				if(DevicesList[DEV_NUMBER].ID[0] == Constants.NCOM_111 || DevicesList[DEV_NUMBER].ID[0] == Constants.NCOM_111_487 || DevicesList[DEV_NUMBER].ID[0] == Constants.NCOM_111_V2){
@@ -506,7 +506,7 @@ namespace NCOM_CONFIG
 				}else if(DevicesList[DEV_NUMBER].ID[0] == Constants.NCAN_411_487){
 					product = "NCAN-41";
 				}else{
-					unknow = true;
+					unknown = true;
 				}
 				if(DevicesList[DEV_NUMBER].ID[1] == Constants.RS232WithSW || DevicesList[DEV_NUMBER].ID[1] == Constants.RS232WithoutSW){
 					product+="1";
@@ -515,9 +515,9 @@ namespace NCOM_CONFIG
 				}else if(DevicesList[DEV_NUMBER].ID[1] == Constants.WithSW || DevicesList[DEV_NUMBER].ID[1] == Constants.WithoutSW){
 					product+="3";
 				}else{
-					unknow = true;
+					unknown = true;
 				}
-				if(unknow)
+				if(unknown)
 					product = "Unknow";
 				node.InnerText = product;
 				Infonode.AppendChild(node);
@@ -568,7 +568,7 @@ namespace NCOM_CONFIG
 				node.InnerText = str;
 				Infonode.AppendChild(node);
 				
-				// Port numbers in the file start at 1, while SettingsEncode takes a zero-based
+				// Port numbers in the file start at 1, while SettingsDecode takes a zero-based
 				// index.
 				for(int i=1; i<SERVER_PORT_CNT+1; i++)
 				{
@@ -576,9 +576,9 @@ namespace NCOM_CONFIG
 					// The first argument picks the CAN layout (1) or the serial layout (0), which
 					// decides how the 38-byte block is read.
 					if(DevicesList[DEV_NUMBER].ID[0] == Constants.NCAN_111_487 || DevicesList[DEV_NUMBER].ID[0] == Constants.NCAN_211_487 || DevicesList[DEV_NUMBER].ID[0] == Constants.NCAN_411_487){// is CAN
-						SettingsEncode(1 ,DevicesList[DEV_NUMBER].settings, ref ds, i-1);
+						SettingsDecode(1 ,DevicesList[DEV_NUMBER].settings, ref ds, i-1);
 					}else{
-						SettingsEncode(0, DevicesList[DEV_NUMBER].settings, ref ds, i-1);
+						SettingsDecode(0, DevicesList[DEV_NUMBER].settings, ref ds, i-1);
 					}
 					var porttag = xmldoc.CreateElement("SETTINGS");
 					porttag.SetAttribute("PORT" , i.ToString());
@@ -719,8 +719,8 @@ namespace NCOM_CONFIG
 					node.InnerText = ds.UdpRemotePort.ToString();
 					netnode.AppendChild(node);
 	
-					str = string.Format("{0}.{1}.{2}.{3}",  ds.UdpMoltiIP[3],  ds.UdpMoltiIP[2], 
-					ds.UdpMoltiIP[1],  ds.UdpMoltiIP[0]);
+					str = string.Format("{0}.{1}.{2}.{3}",  ds.UdpMultiIP[3],  ds.UdpMultiIP[2], 
+					ds.UdpMultiIP[1],  ds.UdpMultiIP[0]);
 					node = xmldoc.CreateElement("UDP_MULTICASTING_IP");
 					node.InnerText = str;
 					netnode.AppendChild(node);

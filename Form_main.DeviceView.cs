@@ -145,7 +145,7 @@ namespace NCOM_CONFIG
         /// must stay parallel: entry n of NETInterface is the local adapter address that device n
         /// belongs to.
         /// </summary>
-        private void WireStatuas(int n)
+        private void ShowDeviceStatus(int n)
         {
             text_NAME.Text = DevicesList[n].Name;
             // FW_VER holds major*100 + minor, so 123 is shown as "1.23".
@@ -171,7 +171,7 @@ namespace NCOM_CONFIG
             }
 
             //check IP setting
-            bool Compare_flag = true;
+            bool sameSubnet = true;
             //Adapter
             System.Net.IPAddress subnetMask = GetSubnetMask(NETInterface[n]);            
             byte[] adapterIP = NETInterface[n].GetAddressBytes();
@@ -194,7 +194,7 @@ namespace NCOM_CONFIG
             {
                 if (adapterNET[i] != deviceNET[i])
                 {
-                    Compare_flag = false;
+                    sameSubnet = false;
                     break;
                 }
             }
@@ -218,7 +218,7 @@ namespace NCOM_CONFIG
             // The web, reboot, default, update, export and import actions are enabled only when
             // the device is on the adapter's subnet. Devices on other subnets can be viewed but
             // not acted on.
-            if (Compare_flag)
+            if (sameSubnet)
             {
                 button_web.Enabled = true;
                 button_Reset.Enabled = true;
@@ -239,7 +239,7 @@ namespace NCOM_CONFIG
         }
 
         /// <summary>
-        /// WireStatuas must run before SetCOMBOBOXPORT because it sets SERVER_PORT_CNT through
+        /// ShowDeviceStatus must run before SetCOMBOBOXPORT because it sets SERVER_PORT_CNT through
         /// IDtoProductNAME. Any exception here is swallowed, so a bad entry simply leaves the
         /// panels partly filled.
         /// </summary>
@@ -253,7 +253,7 @@ namespace NCOM_CONFIG
                     // DEV_NUMBER is set before the tab setup because SetSerialTab and SetCANTab
                     // read settings through DEV_NUMBER rather than n.
                     DEV_NUMBER = n;
-                    WireStatuas(n);
+                    ShowDeviceStatus(n);
                     SetCOMBOBOXPORT(SERVER_PORT_CNT);
                     // The CAN or serial panel is chosen from the model byte alone, using the same
                     // three NCAN IDs checked elsewhere.
@@ -312,7 +312,7 @@ namespace NCOM_CONFIG
             Device_Settings MyTemp = new Device_Settings();
             // Mode 0 decodes the raw settings as serial, while SetCANTab passes 1. The port shown
             // is PORT.SelectedIndex, not necessarily port 0.
-            SettingsEncode(0, DevicesList[DEV_NUMBER].settings, ref MyTemp, PORT.SelectedIndex);
+            SettingsDecode(0, DevicesList[DEV_NUMBER].settings, ref MyTemp, PORT.SelectedIndex);
             SetUDPBUF(DevicesList[DEV_NUMBER].udpsettings, ref MyTemp, PORT.SelectedIndex);
             COM.Add(MyTemp);
 
@@ -360,7 +360,7 @@ namespace NCOM_CONFIG
             COMBOBOX_NET_UDP_LPORT.Text = MyTemp.UdpLocalPort.ToString();
             COMBOBOX_NET_UDP_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpRemoteIP[3], MyTemp.UdpRemoteIP[2], MyTemp.UdpRemoteIP[1], MyTemp.UdpRemoteIP[0]);
             COMBOBOX_NET_UDP_DST_PORT.Text = MyTemp.UdpRemotePort.ToString();
-            COMBOBOX_NET_UDP_MULTI.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpMoltiIP[3], MyTemp.UdpMoltiIP[2], MyTemp.UdpMoltiIP[1], MyTemp.UdpMoltiIP[0]);
+            COMBOBOX_NET_UDP_MULTI.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpMultiIP[3], MyTemp.UdpMultiIP[2], MyTemp.UdpMultiIP[1], MyTemp.UdpMultiIP[0]);
             if (DevicesList[DEV_NUMBER].udp == 161)//udp buffer size setting
             {
                 NET_UDP_BUF.Text = MyTemp.UdpBuffer.ToString();
@@ -401,7 +401,7 @@ namespace NCOM_CONFIG
                 LBUF_INFO.Visible = LTIME_INFO.Visible = NET_UDP_BUF.Visible = NET_UDP_TIME.Visible = LNET_UDP_BUF.Visible = LNET_UDP_TIME.Visible = false;
             //GUI COM
             Device_Settings MyTemp = new Device_Settings();
-            SettingsEncode(1, DevicesList[DEV_NUMBER].settings, ref MyTemp, PORT.SelectedIndex);            
+            SettingsDecode(1, DevicesList[DEV_NUMBER].settings, ref MyTemp, PORT.SelectedIndex);            
             SetUDPBUF(DevicesList[DEV_NUMBER].udpsettings, ref MyTemp, PORT.SelectedIndex);
             COM.Add(MyTemp);
 
@@ -446,9 +446,9 @@ namespace NCOM_CONFIG
                 COMBOBOX_NET_UDP_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpRemoteIP[3], MyTemp.UdpRemoteIP[2], MyTemp.UdpRemoteIP[1], MyTemp.UdpRemoteIP[0]);
             }            
             COMBOBOX_NET_UDP_DST_PORT.Text = MyTemp.UdpRemotePort.ToString();
-            if (MyTemp.UdpMoltiIP != null)
+            if (MyTemp.UdpMultiIP != null)
             {
-                COMBOBOX_NET_UDP_MULTI.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpMoltiIP[3], MyTemp.UdpMoltiIP[2], MyTemp.UdpMoltiIP[1], MyTemp.UdpMoltiIP[0]);
+                COMBOBOX_NET_UDP_MULTI.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpMultiIP[3], MyTemp.UdpMultiIP[2], MyTemp.UdpMultiIP[1], MyTemp.UdpMultiIP[0]);
             }            
             if (DevicesList[DEV_NUMBER].udp == 161)//udp buffer size setting
             {

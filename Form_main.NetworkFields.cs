@@ -197,9 +197,9 @@ namespace NCOM_CONFIG
             // The list row index is used directly as the index into DevicesList, so rows must be
             // in the same order as DevicesList.
             int n = listView_server.SelectedItems[0].Index;
-            // DEV_NUMBER is set before the wire status and tab setup run.
+            // DEV_NUMBER is set before the device status and tab setup run.
             DEV_NUMBER = n;
-            WireStatuas(n);
+            ShowDeviceStatus(n);
             // Only these three ID values get the CAN tab; every other device ID gets the serial
             // tab.
             if (DevicesList[n].ID[0] == Constants.NCAN_111_487

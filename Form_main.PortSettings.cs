@@ -12,7 +12,7 @@ namespace NCOM_CONFIG
         /// Decodes one port's 38-byte record from SRC into DST. Records sit back to back, so port N
         /// starts at N*38; e.g. port 2 starts at byte 76. Multi-byte fields are little-endian.
         /// </summary>
-        public void SettingsEncode(int model, byte[] SRC, ref Device_Settings DST, int port)
+        public void SettingsDecode(int model, byte[] SRC, ref Device_Settings DST, int port)
         {
             int can_start = 0;
             // A negative port leaves DST untouched. There is no upper bound check, so SRC must
@@ -65,11 +65,11 @@ namespace NCOM_CONFIG
             DST.UdpRemoteIP[1] = SRC[(port * 38) + 26 + can_start];
             DST.UdpRemoteIP[2] = SRC[(port * 38) + 27 + can_start];
             DST.UdpRemoteIP[3] = SRC[(port * 38) + 28 + can_start];
-            DST.UdpMoltiIP = new byte[4];
-            DST.UdpMoltiIP[0] = SRC[(port * 38) + 29 + can_start];
-            DST.UdpMoltiIP[1] = SRC[(port * 38) + 30 + can_start];
-            DST.UdpMoltiIP[2] = SRC[(port * 38) + 31 + can_start];
-            DST.UdpMoltiIP[3] = SRC[(port * 38) + 32 + can_start];
+            DST.UdpMultiIP = new byte[4];
+            DST.UdpMultiIP[0] = SRC[(port * 38) + 29 + can_start];
+            DST.UdpMultiIP[1] = SRC[(port * 38) + 30 + can_start];
+            DST.UdpMultiIP[2] = SRC[(port * 38) + 31 + can_start];
+            DST.UdpMultiIP[3] = SRC[(port * 38) + 32 + can_start];
             DST.NET_MODE = SRC[(port * 38) + 33 + can_start];
             // Bit 3 (value 8) of the net mode byte holds the UDP multicast flag. The update
             // methods set this same bit when UDP mode value 1 is chosen.
@@ -88,7 +88,7 @@ namespace NCOM_CONFIG
         /// <summary>
         /// Sends the serial and network settings for one serial port of the selected device as two
         /// HTTP GETs. It then writes the same values into the local settings bytes, using the
-        /// serial layout that SettingsEncode reads for model 0.
+        /// serial layout that SettingsDecode reads for model 0.
         /// </summary>
         private void NETSetting_Update(int port)
         {
@@ -416,7 +416,7 @@ namespace NCOM_CONFIG
         /// <summary>
         /// Sends the CAN and network settings for one CAN port. It then stores them using the CAN
         /// layout, where every network offset is 2 higher than in the serial version, matching
-        /// can_start = 2 in SettingsEncode.
+        /// can_start = 2 in SettingsDecode.
         /// </summary>
         private void NETSetting_Update_CAN(int port)
         {
@@ -611,7 +611,7 @@ namespace NCOM_CONFIG
                 }
                 MessageBox.Show("Update Success!!");
                 // Timeout moves from offset 9 to 11 here. Keep this in step with the CAN offsets
-                // read by SettingsEncode.
+                // read by SettingsDecode.
                 int value;
                 if (this.COMBOBOX_NET_TIMEOUT.Enabled)
                 {

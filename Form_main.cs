@@ -366,7 +366,7 @@ namespace NCOM_CONFIG
             temp.subnet = new byte[4];
             temp.gateway = new byte[4];
             temp.settings = new byte[608];
-            temp.chechsum = 0;
+            temp.checksum = 0;
             temp.udp = 0;
             temp.udpsettings = new byte[64];
         }
@@ -497,7 +497,7 @@ namespace NCOM_CONFIG
             }
         }
 
-        private Form_Waiting worker()
+        private Form_Waiting ShowWaiting()
         {
             Form_Waiting myForm = new Form_Waiting();
             Point location = this.Location;
@@ -522,7 +522,7 @@ namespace NCOM_CONFIG
             button_search.Enabled = false;
             // The search blocks the UI thread, so the waiting form is shown on it and painted by one
             // pass over the pending messages before the scan starts.
-            Form_Waiting waiting = worker();
+            Form_Waiting waiting = ShowWaiting();
             DEV_NUMBER = 0;
             RecvMSGLists = new System.Collections.Generic.List<byte[]>();
             DevicesList.Clear();

@@ -17,7 +17,7 @@ namespace Driver
         public const byte RS485_2W_ECHO = 0x2;
         public const byte RS485_2W_NECHO = 0x3;
 
-        public const Int32 Locatoor_Port = 3017;
+        public const Int32 Locator_Port = 3017;
        
 
         public static readonly Byte NCOM_111 = 0xE1;

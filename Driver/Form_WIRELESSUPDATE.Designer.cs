@@ -162,7 +162,7 @@ namespace Driver
             this.Name = "Form_WIRELESSUPDATE";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.Form_UPDATE_Load);
+            this.Load += new System.EventHandler(this.Form_WIRELESSUPDATE_Load);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.splitContainer2.Panel1.ResumeLayout(false);
             this.splitContainer2.Panel2.ResumeLayout(false);

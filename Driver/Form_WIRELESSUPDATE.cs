@@ -104,22 +104,22 @@ namespace Driver
         
         void button_FILE_Click(object sender, EventArgs e)
         {
-            OpenFileDialog GENopenFileDialog1 = new OpenFileDialog();
+            OpenFileDialog openFileDialog = new OpenFileDialog();
             
             if(sm.LastFWPATH != string.Empty)
             {
-                GENopenFileDialog1.InitialDirectory = sm.LastFWPATH;
+                openFileDialog.InitialDirectory = sm.LastFWPATH;
             }
             else
             {
-                GENopenFileDialog1.InitialDirectory = System.IO.Directory.GetCurrentDirectory(); 
+                openFileDialog.InitialDirectory = System.IO.Directory.GetCurrentDirectory(); 
             }
-            GENopenFileDialog1.Filter = "BIN Files (*.bin)|*.bin|All files (*.*)|*.*";
+            openFileDialog.Filter = "BIN Files (*.bin)|*.bin|All files (*.*)|*.*";
 
-            GENopenFileDialog1.ShowDialog();
-            textBox_file.Text = GENopenFileDialog1.FileName;
-            if (GENopenFileDialog1.FileName != string.Empty)
-                sm.LastFWPATH = System.IO.Path.GetDirectoryName(GENopenFileDialog1.FileName);
+            openFileDialog.ShowDialog();
+            textBox_file.Text = openFileDialog.FileName;
+            if (openFileDialog.FileName != string.Empty)
+                sm.LastFWPATH = System.IO.Path.GetDirectoryName(openFileDialog.FileName);
         } //Button_FILE
               
         /// <summary>
@@ -241,7 +241,7 @@ namespace Driver
             this.Close();
         }
 
-        private void Form_UPDATE_Load(object sender, EventArgs e)
+        private void Form_WIRELESSUPDATE_Load(object sender, EventArgs e)
         {
             SendCMDstartUpdate();
         }
@@ -360,7 +360,7 @@ namespace Driver
         /// </summary>
         protected virtual Boolean DetectDevice()
         {
-            bool detecttatus = true;
+            bool detected = true;
             
             clientSocket = new TcpClient();
 
@@ -371,12 +371,12 @@ namespace Driver
             catch
             {
                 clientSocket.Close();
-                detecttatus = false;
-                return detecttatus;
+                detected = false;
+                return detected;
             }
             serverStream = clientSocket.GetStream();
 
-            return detecttatus;
+            return detected;
         }
 
         /// <summary>
@@ -664,14 +664,14 @@ namespace Driver
            // After all entries: resync numbering, send CMD_RUN_LDROM, then close the socket.
            // Neither result is checked.
            CmdSyncPackno();
-           ResetTobootloder();
+           ResetToBootloader();
            clientSocket.Close();
         }
 
         /// <summary>
         /// g_packno returns to 1 whatever the reply.
         /// </summary>
-        Boolean ResetTobootloder()
+        Boolean ResetToBootloader()
         {
             Boolean status;
             status = CmdWriteAndReadOne(Update_Constants.CMD_RUN_LDROM);
