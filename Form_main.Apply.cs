@@ -63,17 +63,17 @@ namespace NCOM_CONFIG
                 byte[] network = new byte[4];
                 byte[] deviceNetwork = new byte[4];
                 
-                for(int i=0; i<(int)4; i++)
+                for(int i=0; i<4; i++)
                 {
-                    network[i] = (byte)ipAddress[i];
-                    network[i] &= (byte)subnetMask[i];
+                    network[i] = ipAddress[i];
+                    network[i] &= subnetMask[i];
                 }
 
                 // The device's network address, compared byte for byte with the PC's.
-                for(int i=0; i<(int)4; i++)
+                for(int i=0; i<4; i++)
                 {
-                    deviceNetwork[i] = (byte)DevicesList[lb].IP[i];
-                    deviceNetwork[i] &= (byte)(DevicesList[lb].subnet[3-i]);
+                    deviceNetwork[i] = DevicesList[lb].IP[i];
+                    deviceNetwork[i] &= DevicesList[lb].subnet[3-i];
                 }
 
                 // Any differing byte means the device is on another network than this adapter, so
@@ -91,10 +91,7 @@ namespace NCOM_CONFIG
             //UDP Change IP
             if (sameSubnet == false)
             {      
-                    DeviceList Chg_DEV;
-                Chg_DEV = new DeviceList();     
-
-                    Chg_DEV = DevicesList[DEV_NUMBER];
+                    DeviceList Chg_DEV = DevicesList[DEV_NUMBER];
                     // The struct copy shares its arrays with the record; own ones keep a refused or
                     // invalid entry out of the device list.
                     Chg_DEV.static_IP = new byte[4];
@@ -104,11 +101,11 @@ namespace NCOM_CONFIG
                     // subflag records whether the chosen mode differs from the device's current
                     // mode. Flag 0x80 means static addressing; index 0 of text_TYPE selects
                     // static.
-                    if ((text_TYPE.SelectedIndex == 0) && (DevicesList[lb].flag != (byte)0x80))
+                    if ((text_TYPE.SelectedIndex == 0) && (DevicesList[lb].flag != 0x80))
                     {
                         subflag = true;
                     }
-                    if ((text_TYPE.SelectedIndex == 1) && (DevicesList[lb].flag == (byte)0x80))
+                    if ((text_TYPE.SelectedIndex == 1) && (DevicesList[lb].flag == 0x80))
                     {
                         subflag = true;
                     }
@@ -191,7 +188,7 @@ namespace NCOM_CONFIG
                             return;
                         }
 
-                        if ((text_TYPE.SelectedIndex == 0) && (DevicesList[lb].flag != (byte)0x80))
+                        if ((text_TYPE.SelectedIndex == 0) && (DevicesList[lb].flag != 0x80))
                         {
                             if (MessageBox.Show("Are you sure you want to change DHCP/AUTOIP to Static IP?", "NCOM Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                             {
@@ -203,7 +200,7 @@ namespace NCOM_CONFIG
                             // unchanged.
                             Chg_DEV.flag = 0x80;
                         }
-                        else if ((text_TYPE.SelectedIndex == 1) && (DevicesList[lb].flag == (byte)0x80))
+                        else if ((text_TYPE.SelectedIndex == 1) && (DevicesList[lb].flag == 0x80))
                         {
                             if (MessageBox.Show("Are you sure you want to change Static IP to DHCP/AUTOIP?", "NCOM Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                             {
@@ -299,9 +296,9 @@ namespace NCOM_CONFIG
 
                         // The device's current address, not the new static one, is passed along
                         // with the frame.
-                        string tempXX = string.Format("{0}.{1}.{2}.{3}", Chg_DEV.IP[0], Chg_DEV.IP[1], Chg_DEV.IP[2], Chg_DEV.IP[3]);                        
+                        string deviceIP = string.Format("{0}.{1}.{2}.{3}", Chg_DEV.IP[0], Chg_DEV.IP[1], Chg_DEV.IP[2], Chg_DEV.IP[3]);                        
 
-                        if (SendMSG_UDP(NETInterface[DEV_NUMBER], tempXX, SendUDP))
+                        if (SendMSG_UDP(NETInterface[DEV_NUMBER], deviceIP, SendUDP))
                         {
                             MessageBox.Show("Success!!");
                         }
@@ -349,11 +346,11 @@ namespace NCOM_CONFIG
             }
 
             // Change DHCP/AUTOIP - Static IP
-            if ((text_TYPE.SelectedIndex == 0) && (DevicesList[lb].flag != (byte)0x80))
+            if ((text_TYPE.SelectedIndex == 0) && (DevicesList[lb].flag != 0x80))
             {
                 subflag = true;
             }
-            if ((text_TYPE.SelectedIndex == 1) && (DevicesList[lb].flag == (byte)0x80))
+            if ((text_TYPE.SelectedIndex == 1) && (DevicesList[lb].flag == 0x80))
             {
                 subflag = true;
             }         

@@ -31,8 +31,7 @@ namespace NCOM_CONFIG
 			if (dlg.ShowDialog() != DialogResult.OK)
 				return;
 			
-			DeviceList devlist = new DeviceList();
-			devlist = DevicesList[DEV_NUMBER];
+			DeviceList devlist = DevicesList[DEV_NUMBER];
 			string filepath = dlg.FileName;
 			XmlDocument xmldoc = new XmlDocument();
 			// With no resolver, the loader does not fetch external DTDs or entities named in the
@@ -399,7 +398,7 @@ namespace NCOM_CONFIG
 				if(name.Count() > i)MSG[23+i] = name[i];
 			}
 			
-			MSG[63] = (byte)(DevicesList[DEV_NUMBER].flag);
+			MSG[63] = DevicesList[DEV_NUMBER].flag;
 			// The static IP, gateway and subnet go out in reverse of their stored order. Export
 			// uses the same reversed order.
 			MSG[64] = DevicesList[DEV_NUMBER].static_IP[3]; 
@@ -427,8 +426,7 @@ namespace NCOM_CONFIG
 			{
 				MSG[783] -= MSG[i];
 			}
-			string remoteIP;
-			remoteIP = string.Format("{0}.{1}.{2}.{3}",DevicesList[DEV_NUMBER].IP[0],DevicesList[DEV_NUMBER].IP[1],DevicesList[DEV_NUMBER].IP[2],DevicesList[DEV_NUMBER].IP[3]);
+			string remoteIP = string.Format("{0}.{1}.{2}.{3}",DevicesList[DEV_NUMBER].IP[0],DevicesList[DEV_NUMBER].IP[1],DevicesList[DEV_NUMBER].IP[2],DevicesList[DEV_NUMBER].IP[3]);
 			if(SendMSG_UDP(NETInterface[DEV_NUMBER],remoteIP,MSG))
 				MessageBox.Show("Import Success!!");
 			else
@@ -441,9 +439,7 @@ namespace NCOM_CONFIG
 		/// </summary>
 		private bool SendMSG_UDP(IPAddress LocalIPinterface, string IP, byte[] MSG)
 		{
-			byte[] RecvMSG = new byte[1024];
 			IPEndPoint remote = new IPEndPoint(IPAddress.Broadcast,3017);
-			EndPoint ep = (EndPoint)remote; // silly c#
 			
 			IPEndPoint inter = new IPEndPoint(LocalIPinterface, 0);
 			IPEndPoint remoteTo = new IPEndPoint(IPAddress.Parse(IP),3017);
@@ -454,7 +450,7 @@ namespace NCOM_CONFIG
 			// adapter where the device was found. The system picks a free local port.
 			UDPsocket.Bind(inter);
 			
-			int n = UDPsocket.SendTo(MSG,ep);
+			int n = UDPsocket.SendTo(MSG,remote);
 			UDPsocket.Close();
 			if(n!= 784)return false;
 			return true;
@@ -738,8 +734,8 @@ namespace NCOM_CONFIG
 		public void SetUDPBUF(byte[] SRC, ref Device_Settings DST,int port)
 		{
 			if(port < 0)return;
-			DST.UdpBuffer = (int)(SRC[port*4] | SRC[port*4+1] << 8);
-			DST.UdpTimeout = (int)(SRC[port*4+2] | SRC[port*4+3] << 8);
+			DST.UdpBuffer = SRC[port*4] | SRC[port*4+1] << 8;
+			DST.UdpTimeout = SRC[port*4+2] | SRC[port*4+3] << 8;
 		}
 	}
 }

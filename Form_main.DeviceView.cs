@@ -867,10 +867,9 @@ namespace NCOM_CONFIG
 
             int n = listView_server.SelectedItems[0].Index;
             
-            String temp = string.Format("{0}.{1}.{2}.{3}", DevicesList[n].IP[0], DevicesList[n].IP[1], DevicesList[n].IP[2], DevicesList[n].IP[3]);
             // UPDATEIP and UPDATEID are filled before the dialog opens, because the update forms
             // receive this form and work from these fields.
-            UPDATEIP = temp;
+            UPDATEIP = string.Format("{0}.{1}.{2}.{3}", DevicesList[n].IP[0], DevicesList[n].IP[1], DevicesList[n].IP[2], DevicesList[n].IP[3]);
             UPDATEID[0] = DevicesList[n].ID[0];
             UPDATEID[1] = DevicesList[n].ID[1];
             // Wireless models use the wireless update dialog. All others use the standard dialog,

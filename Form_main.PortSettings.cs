@@ -73,7 +73,7 @@ namespace NCOM_CONFIG
             DST.NET_MODE = SRC[(port * 38) + 33 + can_start];
             // Bit 3 (value 8) of the net mode byte holds the UDP multicast flag. The update
             // methods set this same bit when UDP mode value 1 is chosen.
-            if ((byte)(DST.NET_MODE & 8) == 8)
+            if ((DST.NET_MODE & 8) == 8)
             {
                 DST.UdpMode = 1;
             }
@@ -100,10 +100,10 @@ namespace NCOM_CONFIG
             }
             else
             {
-                string submit = string.Format(@"http://{0}.{1}.{2}.{3}/", new object[] { this.DevicesList[this.DEV_NUMBER].IP[0], this.DevicesList[this.DEV_NUMBER].IP[1], this.DevicesList[this.DEV_NUMBER].IP[2], this.DevicesList[this.DEV_NUMBER].IP[3] });
+                string submit = string.Format(@"http://{0}.{1}.{2}.{3}/", this.DevicesList[this.DEV_NUMBER].IP[0], this.DevicesList[this.DEV_NUMBER].IP[1], this.DevicesList[this.DEV_NUMBER].IP[2], this.DevicesList[this.DEV_NUMBER].IP[3]);
                 // Parity and stop are sent as SelectedIndex + 1, so the first list entry is sent
                 // as 1. The same +1 values are stored at offsets 6 and 7 below.
-                submit = submit + string.Format(@"serial.cgi?port={0}&md={1}&br={2}&bc={3}&parity={4}&stop={5}&flow={6}", new object[] { port, ((MyItem)this.COMBOBOX_MODE.SelectedItem).value, this.COMBOBOX_BR.Text, this.COMBOBOX_DATABITS.Text, this.COMBOBOX_PARITY.SelectedIndex + 1, this.COMBOBOX_STOP.SelectedIndex + 1, ((MyItem)this.COMBOBOX_FLOW.SelectedItem).value });
+                submit = submit + string.Format(@"serial.cgi?port={0}&md={1}&br={2}&bc={3}&parity={4}&stop={5}&flow={6}", port, ((MyItem)this.COMBOBOX_MODE.SelectedItem).value, this.COMBOBOX_BR.Text, this.COMBOBOX_DATABITS.Text, this.COMBOBOX_PARITY.SelectedIndex + 1, this.COMBOBOX_STOP.SelectedIndex + 1, ((MyItem)this.COMBOBOX_FLOW.SelectedItem).value);
                 if (this.COMBOBOX_NET_DEF.Checked)
                 {
                     submit = submit + "&default=1";
@@ -149,7 +149,7 @@ namespace NCOM_CONFIG
                 string[] UDP_MIP_temp = null;
                 // Second request, to config.cgi. A parameter is appended only while its control is
                 // enabled, so disabled fields are not sent to the device.
-                submit = string.Format(@"http://{0}.{1}.{2}.{3}/", new object[] { this.DevicesList[this.DEV_NUMBER].IP[0], this.DevicesList[this.DEV_NUMBER].IP[1], this.DevicesList[this.DEV_NUMBER].IP[2], this.DevicesList[this.DEV_NUMBER].IP[3] });
+                submit = string.Format(@"http://{0}.{1}.{2}.{3}/", this.DevicesList[this.DEV_NUMBER].IP[0], this.DevicesList[this.DEV_NUMBER].IP[1], this.DevicesList[this.DEV_NUMBER].IP[2], this.DevicesList[this.DEV_NUMBER].IP[3]);
                 submit = submit + string.Format(@"config.cgi?port={0}&pmode={1}", port, ((MyItem)this.COMBOBOX_NETMODE.SelectedItem).value);
                 if (this.COMBOBOX_UDPMODE.Enabled)
                 {
@@ -351,7 +351,7 @@ namespace NCOM_CONFIG
                     DevicesList[DEV_NUMBER].settings[port * 38 + 31] = (byte)int.Parse(UDP_MIP_temp[1]);
                     DevicesList[DEV_NUMBER].settings[port * 38 + 32] = (byte)int.Parse(UDP_MIP_temp[0]);
                 }
-                value = (int)((MyItem)this.COMBOBOX_NETMODE.SelectedItem).value;
+                value = ((MyItem)this.COMBOBOX_NETMODE.SelectedItem).value;
                 // Maps the selected net mode item value to the stored mode byte. For example, 0 is
                 // stored as 32 and 3 as 4. A value outside 0-7 leaves the previous byte in place,
                 // including a previously set bit 3.
@@ -426,10 +426,10 @@ namespace NCOM_CONFIG
             }
             else
             {
-                string submit = string.Format(@"http://{0}.{1}.{2}.{3}/", new object[] { this.DevicesList[this.DEV_NUMBER].IP[0], this.DevicesList[this.DEV_NUMBER].IP[1], this.DevicesList[this.DEV_NUMBER].IP[2], this.DevicesList[this.DEV_NUMBER].IP[3] });
+                string submit = string.Format(@"http://{0}.{1}.{2}.{3}/", this.DevicesList[this.DEV_NUMBER].IP[0], this.DevicesList[this.DEV_NUMBER].IP[1], this.DevicesList[this.DEV_NUMBER].IP[2], this.DevicesList[this.DEV_NUMBER].IP[3]);
                 // Mask and filter are sent as the text typed in the boxes. They are stored below
                 // after parsing that text as hexadecimal.
-                submit = submit + string.Format(@"can.cgi?port={0}&md={1}&br={2}&acpmsk={3}&acpflt={4}&ts={5}", new object[] { port, ((MyItem)this.CAN_MODE.SelectedItem).value, ((MyItem)this.CAN_BITRATE.SelectedItem).value, this.CAN_MASK.Text, this.CAN_FILTER.Text, ((MyItem)this.CAN_TS.SelectedItem).value });
+                submit = submit + string.Format(@"can.cgi?port={0}&md={1}&br={2}&acpmsk={3}&acpflt={4}&ts={5}", port, ((MyItem)this.CAN_MODE.SelectedItem).value, ((MyItem)this.CAN_BITRATE.SelectedItem).value, this.CAN_MASK.Text, this.CAN_FILTER.Text, ((MyItem)this.CAN_TS.SelectedItem).value);
                 if (this.COMBOBOX_NET_DEF.Checked)
                 {
                     submit = submit + "&default=1";
@@ -473,7 +473,7 @@ namespace NCOM_CONFIG
                 string[] IP_temp = null;
                 string[] UDP_DIP_temp = null;
                 string[] UDP_MIP_temp = null;
-                submit = string.Format(@"http://{0}.{1}.{2}.{3}/", new object[] { this.DevicesList[this.DEV_NUMBER].IP[0], this.DevicesList[this.DEV_NUMBER].IP[1], this.DevicesList[this.DEV_NUMBER].IP[2], this.DevicesList[this.DEV_NUMBER].IP[3] });
+                submit = string.Format(@"http://{0}.{1}.{2}.{3}/", this.DevicesList[this.DEV_NUMBER].IP[0], this.DevicesList[this.DEV_NUMBER].IP[1], this.DevicesList[this.DEV_NUMBER].IP[2], this.DevicesList[this.DEV_NUMBER].IP[3]);
                 submit = submit + string.Format(@"config.cgi?port={0}&pmode={1}", port, ((MyItem)this.COMBOBOX_NETMODE.SelectedItem).value);
                 if (this.COMBOBOX_UDPMODE.Enabled)
                 {
@@ -666,7 +666,7 @@ namespace NCOM_CONFIG
                     DevicesList[DEV_NUMBER].settings[port * 38 + 33] = (byte)int.Parse(UDP_MIP_temp[1]);
                     DevicesList[DEV_NUMBER].settings[port * 38 + 34] = (byte)int.Parse(UDP_MIP_temp[0]);
                 }
-                value = (int)((MyItem)this.COMBOBOX_NETMODE.SelectedItem).value;
+                value = ((MyItem)this.COMBOBOX_NETMODE.SelectedItem).value;
                 // Same net mode mapping as the serial version, stored at offset 35 instead of 33.
                 switch (value)
                 {

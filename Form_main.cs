@@ -16,7 +16,6 @@ namespace NCOM_CONFIG
     public partial class Form_main : Form
     {
         private IPEndPoint ipep;
-        private EndPoint sin;
         private IPEndPoint senderrecv;
         private EndPoint Recv_addr;
         private List<byte[]> RecvMSGLists;
@@ -176,8 +175,7 @@ namespace NCOM_CONFIG
             PORT.Items.Clear();
             for (int i = 0; i < CNT; i++)
             {
-                string tempbuffer = "PORT " + (i + 1);
-                PORT.Items.Add(tempbuffer);
+                PORT.Items.Add("PORT " + (i + 1));
             }
             PORT.SelectedIndex = 0;
         }
@@ -190,8 +188,8 @@ namespace NCOM_CONFIG
         {
             COMBOBOX_FLOW.Items.Clear();
             // Flow codes are 0x01 for none and 0x03 for hardware, not list positions.
-            COMBOBOX_FLOW.Items.Add(new MyItem("None", (byte)0x01));
-            COMBOBOX_FLOW.Items.Add(new MyItem("Hardware", (byte)0x03));
+            COMBOBOX_FLOW.Items.Add(new MyItem("None", 0x01));
+            COMBOBOX_FLOW.Items.Add(new MyItem("Hardware", 0x03));
             COMBOBOX_FLOW.SelectedIndex = -1;
         }
 
@@ -275,54 +273,24 @@ namespace NCOM_CONFIG
         }
         private void Set_tooltip()
         {
-            ToolTip ttctc1 = new ToolTip();
-            ToolTip ttctc2 = new ToolTip();
-            ToolTip ttctc3 = new ToolTip();
-            ToolTip ttctc4 = new ToolTip();
-            ToolTip ttctc5 = new ToolTip();
-            ToolTip ttctc6 = new ToolTip();
-            ToolTip ttctc7 = new ToolTip();
-            ToolTip ttctc8 = new ToolTip();
-            ToolTip ttctc9 = new ToolTip();
-            ToolTip ttctc0 = new ToolTip();
-            ToolTip ttctc10 = new ToolTip();
-            ToolTip ttctc11 = new ToolTip();
-            ToolTip ttctc12 = new ToolTip();
-            ToolTip ttctc13 = new ToolTip();
-            ToolTip ttctc14 = new ToolTip();
-            ToolTip ttctc15 = new ToolTip();
-            ttctc1.ToolTipIcon = ToolTipIcon.Info;
-            ttctc2.ToolTipIcon = ToolTipIcon.Info;
-            ttctc3.ToolTipIcon = ToolTipIcon.Info;
-            ttctc4.ToolTipIcon = ToolTipIcon.Info;
-            ttctc5.ToolTipIcon = ToolTipIcon.Info;
-            ttctc6.ToolTipIcon = ToolTipIcon.Info;
-            ttctc7.ToolTipIcon = ToolTipIcon.Info;
-            ttctc8.ToolTipIcon = ToolTipIcon.Info;
-            ttctc9.ToolTipIcon = ToolTipIcon.Info;
-            ttctc0.ToolTipIcon = ToolTipIcon.Info;
-            ttctc10.ToolTipIcon = ToolTipIcon.Info;
-            ttctc11.ToolTipIcon = ToolTipIcon.Info;
-            ttctc12.ToolTipIcon = ToolTipIcon.Info;
-            ttctc13.ToolTipIcon = ToolTipIcon.Info;
-            ttctc14.ToolTipIcon = ToolTipIcon.Info;
-            ttctc15.ToolTipIcon = ToolTipIcon.Info;
-            ttctc1.ShowAlways = true;
-            ttctc1.SetToolTip(this.label33, "You need to choose the proper operation mode to control your serial devices located virtually anywhere through a network connection.");
-            ttctc1.SetToolTip(this.label34, "Set the TCP port on which you want the server to listen for client connections.");
-            ttctc1.SetToolTip(this.label35, "IP address of the server you are connecting to.");
-            ttctc1.SetToolTip(this.label36, "The listen port of the server you are connecting to.");
+            ToolTip toolTip = new ToolTip();
+            toolTip.ToolTipIcon = ToolTipIcon.Info;
+            toolTip.ShowAlways = true;
+            toolTip.SetToolTip(this.label33, "You need to choose the proper operation mode to control your serial devices located virtually anywhere through a network connection.");
+            toolTip.SetToolTip(this.label34, "Set the TCP port on which you want the server to listen for client connections.");
+            toolTip.SetToolTip(this.label35, "IP address of the server you are connecting to.");
+            toolTip.SetToolTip(this.label36, "The listen port of the server you are connecting to.");
             // Limits in these tips are text only. The shown code does not enforce them on input.
-            ttctc1.SetToolTip(this.label37, "Set TCP connection timeout in seconds .(< 256, 0 for no timeout)");
-            ttctc1.SetToolTip(this.label38, "Set TCP keep alive in minutes.");
-            ttctc1.SetToolTip(this.label39, "Use unicast or multicast.");
-            ttctc1.SetToolTip(this.label40, "Set the UDP port on which you want the server to listen for client connections.");
-            ttctc1.SetToolTip(this.label41, "IP address of the server you are connecting to.");
-            ttctc1.SetToolTip(this.label42, "The listen port of the server you are connecting to.");
-            ttctc1.SetToolTip(this.label43, "Multicast addresses use the reserved class D address range:224.0.0.0 through 239.255.255.255");
-            ttctc1.SetToolTip(this.LBUF_INFO, "UDP Packet Size (< 256, 0 for no setting)");
-            ttctc1.SetToolTip(this.LTIME_INFO, "UDP Packet timeout  (< 1000, 0 for no timeout)");
-            ttctc1.SetToolTip(this.label46, "check \"Set Default\" to update parameter as default.");
+            toolTip.SetToolTip(this.label37, "Set TCP connection timeout in seconds .(< 256, 0 for no timeout)");
+            toolTip.SetToolTip(this.label38, "Set TCP keep alive in minutes.");
+            toolTip.SetToolTip(this.label39, "Use unicast or multicast.");
+            toolTip.SetToolTip(this.label40, "Set the UDP port on which you want the server to listen for client connections.");
+            toolTip.SetToolTip(this.label41, "IP address of the server you are connecting to.");
+            toolTip.SetToolTip(this.label42, "The listen port of the server you are connecting to.");
+            toolTip.SetToolTip(this.label43, "Multicast addresses use the reserved class D address range:224.0.0.0 through 239.255.255.255");
+            toolTip.SetToolTip(this.LBUF_INFO, "UDP Packet Size (< 256, 0 for no setting)");
+            toolTip.SetToolTip(this.LTIME_INFO, "UDP Packet timeout  (< 1000, 0 for no timeout)");
+            toolTip.SetToolTip(this.label46, "check \"Set Default\" to update parameter as default.");
 
         }
 
@@ -388,25 +356,20 @@ namespace NCOM_CONFIG
             }
 
             Array.Resize<byte>(ref title, i);
-            string s = System.Text.Encoding.UTF8.GetString(title);
-            Dev.Name = s;
+            Dev.Name = System.Text.Encoding.UTF8.GetString(title);
         }
 
         private void LocatorSerialNumberSet(byte[] pucdataArray, ref DeviceList Dev)
         {
-            int val = 0;
             // Little-endian 32-bit value at offsets 5 to 8. A top byte of 0x80 or more gives a
             // negative int.
-            val = pucdataArray[5] | (pucdataArray[6] << 8) | (pucdataArray[7] << 16) | (pucdataArray[8] << 24);
-            Dev.SN = val;
+            Dev.SN = pucdataArray[5] | (pucdataArray[6] << 8) | (pucdataArray[7] << 16) | (pucdataArray[8] << 24);
         }
         private void LocatorVersionSet(byte[] pucdataArray, ref DeviceList Dev)
         {
-            int val = 0;
             // Little-endian 32-bit firmware version at offsets 19 to 22, interpreted as major *
             // 100 + minor.
-            val = pucdataArray[19] | (pucdataArray[20] << 8) | (pucdataArray[21] << 16) | (pucdataArray[22] << 24);
-            Dev.FW_VER = val;
+            Dev.FW_VER = pucdataArray[19] | (pucdataArray[20] << 8) | (pucdataArray[21] << 16) | (pucdataArray[22] << 24);
         }
 
         private void LocatorMACAddrSet(byte[] pucdataArray, ref DeviceList Dev)
@@ -601,7 +564,7 @@ namespace NCOM_CONFIG
                             // The local address of the socket that heard the reply is stored at
                             // the same index as the reply, so NETInterface[i] matches
                             // RecvMSGLists[i] and later DevicesList[i].
-                            NETInterface.Add(IPAddress.Parse(cl.Address.ToString()));
+                            NETInterface.Add(cl.Address);
                             DeviceCnt += 1;
                         }
                     }
@@ -675,7 +638,7 @@ namespace NCOM_CONFIG
             // Recv_addr is reset to any:0 before each search. ReceiveFrom overwrites it with each
             // sender's address.
             senderrecv = new IPEndPoint(IPAddress.Any, 0);
-            Recv_addr = (EndPoint)senderrecv;
+            Recv_addr = senderrecv;
             foreach (IPAddress localIP in Dns.GetHostAddresses(Dns.GetHostName()).Where(i => i.AddressFamily == AddressFamily.InterNetwork).ToList())
             {
                 ipep = new IPEndPoint(IPAddress.Broadcast, port);

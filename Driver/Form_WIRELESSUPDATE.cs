@@ -123,8 +123,7 @@ namespace Driver
         } //Button_FILE
               
         /// <summary>
-        /// 16-bit sum of the first len bytes, wrapping mod 65536; e.g. 0xFF, 0x01 gives 0x0100. The
-        /// mask below changes nothing because ushort already wraps.
+        /// 16-bit sum of the first len bytes, wrapping mod 65536; e.g. 0xFF, 0x01 gives 0x0100.
         /// </summary>
         ushort Checksum(byte[] buf, int len)
         {
@@ -136,7 +135,6 @@ namespace Driver
                 chksum += buf[i];
             }
 
-            chksum &= 0xffff;  // just for confirm
             return chksum;
         }
 
@@ -256,7 +254,6 @@ namespace Driver
         {
            this.Cursor = Cursors.WaitCursor;
             System.Net.HttpWebRequest req = System.Net.WebRequest.Create("http://" + IPSTR) as System.Net.HttpWebRequest;
-            string paramPassWord = string.Empty;
 
             req.Method = "POST";
             req.KeepAlive = false;
@@ -288,7 +285,7 @@ namespace Driver
                 using (System.Net.WebResponse response = req.GetResponse())
                 using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
                 {
-                    string responseFromServer = reader.ReadToEnd();
+                    reader.ReadToEnd();
                 }
             }
             catch (System.Net.WebException ex)
@@ -318,7 +315,6 @@ namespace Driver
                     String msgname = authform.GetMsgname();
                     String msgpass = authform.GetMsgpass();
                     req = System.Net.WebRequest.Create("http://" + IPSTR) as System.Net.HttpWebRequest;
-                    paramPassWord = string.Empty;
 
 
                     req.Method = "POST";
@@ -337,7 +333,7 @@ namespace Driver
                         using (System.Net.WebResponse response = req.GetResponse())
                         using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
                         {
-                            string responseFromServer = reader.ReadToEnd();
+                            reader.ReadToEnd();
                         }
                     }
                     catch
@@ -360,8 +356,6 @@ namespace Driver
         /// </summary>
         protected virtual Boolean DetectDevice()
         {
-            bool detected = true;
-            
             clientSocket = new TcpClient();
 
             try 
@@ -371,12 +365,11 @@ namespace Driver
             catch
             {
                 clientSocket.Close();
-                detected = false;
-                return detected;
+                return false;
             }
             serverStream = clientSocket.GetStream();
 
-            return detected;
+            return true;
         }
 
         /// <summary>
@@ -428,7 +421,6 @@ namespace Driver
             cmd = Update_Constants.CMD_UPDATE_APROM; //start update firmware
 
             ushort checksum;
-            byte[] tempbuf1 = tempbuf;
 
             //first sends 60 bytes.
             tranBufStartAddr = 0;
@@ -464,7 +456,7 @@ namespace Driver
                 ulCheckLen = lenTotal;
             }
 
-            System.Array.Copy(tempbuf1, 0, WriteReportBuffer, 17, ulCheckLen);
+            System.Array.Copy(tempbuf, 0, WriteReportBuffer, 17, ulCheckLen);
             status = WriteData();
 
             if (status == false)
@@ -497,12 +489,12 @@ namespace Driver
 
                 if (lenTotal - ulCheckLen < 1016)
                 {
-                    Array.Copy(tempbuf1, ulCheckLen, WriteReportBuffer, 9, lenTotal - ulCheckLen);
+                    Array.Copy(tempbuf, ulCheckLen, WriteReportBuffer, 9, lenTotal - ulCheckLen);
                     ulCheckLen = lenTotal;
                 }
                 else
                 {
-                    Array.Copy(tempbuf1, ulCheckLen, WriteReportBuffer, 9, 1016);
+                    Array.Copy(tempbuf, ulCheckLen, WriteReportBuffer, 9, 1016);
                     ulCheckLen += 1016;
                 }
                 
@@ -627,15 +619,15 @@ namespace Driver
                     lenTotal = (tempbuf[idx]) + (tempbuf[idx + 1] * 256) + (tempbuf[idx + 2] * 256 * 256) + (tempbuf[idx + 3] * 256 * 256 * 256);
                     idx += 4;
 
-                    byte[] tempbuf1 = new byte[lenTotal];
-                    System.Buffer.BlockCopy(tempbuf, idx, tempbuf1, 0, lenTotal);
+                    byte[] filedata = new byte[lenTotal];
+                    System.Buffer.BlockCopy(tempbuf, idx, filedata, 0, lenTotal);
                     idx += lenTotal;
                     
                     // A failed entry is tried once more from its own sync packet. A second failure
                     // stops the whole update.
-                    if (File_upload(tempbuf1, lenTotal, filename, filenamelen) == false)
+                    if (File_upload(filedata, lenTotal, filename, filenamelen) == false)
                     {	
-                        if (File_upload(tempbuf1, lenTotal, filename, filenamelen) == false)
+                        if (File_upload(filedata, lenTotal, filename, filenamelen) == false)
                         {
                             MessageBox.Show("Update failed!!");
                             this.Cursor = Cursors.Default;
@@ -698,8 +690,7 @@ namespace Driver
             long cmd;
             byte[] recvbuf;
 
-            byte[] tempbuf1 = buf;
-            buf_checksum = Checksum(tempbuf1, len);
+            buf_checksum = Checksum(buf, len);
 
             // cmd is a long, so GetBytes yields 8 bytes. Only the low 4 are copied, and they carry
             // the value on a little-endian host.
@@ -757,7 +748,7 @@ namespace Driver
                 ulCheckLen = lenTotal;
             }
 
-            System.Array.Copy(tempbuf1, 0, WriteReportBuffer, 17, ulCheckLen);
+            System.Array.Copy(buf, 0, WriteReportBuffer, 17, ulCheckLen);
             status = WriteData();
 
             if (status == false)
@@ -785,12 +776,12 @@ namespace Driver
 
                 if (lenTotal - ulCheckLen < 1016)
                 {
-                    Array.Copy(tempbuf1, ulCheckLen, WriteReportBuffer, 9, lenTotal - ulCheckLen);
+                    Array.Copy(buf, ulCheckLen, WriteReportBuffer, 9, lenTotal - ulCheckLen);
                     ulCheckLen = lenTotal;
                 }
                 else
                 {
-                    Array.Copy(tempbuf1, ulCheckLen, WriteReportBuffer, 9, 1016);
+                    Array.Copy(buf, ulCheckLen, WriteReportBuffer, 9, 1016);
                     ulCheckLen += 1016;
                 }
                 Thread.Sleep(10);
