@@ -439,10 +439,10 @@ namespace NCOM_CONFIG
 		/// </summary>
 		private bool SendMSG_UDP(IPAddress LocalIPinterface, string IP, byte[] MSG)
 		{
-			IPEndPoint remote = new IPEndPoint(IPAddress.Broadcast,3017);
+			IPEndPoint remote = new IPEndPoint(IPAddress.Broadcast,Constants.Locator_Port);
 			
 			IPEndPoint inter = new IPEndPoint(LocalIPinterface, 0);
-			IPEndPoint remoteTo = new IPEndPoint(IPAddress.Parse(IP),3017);
+			IPEndPoint remoteTo = new IPEndPoint(IPAddress.Parse(IP),Constants.Locator_Port);
 			var UDPsocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 			// Sending to the broadcast address requires this option, or SendTo throws.
 			UDPsocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, true);

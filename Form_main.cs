@@ -202,13 +202,13 @@ namespace NCOM_CONFIG
         {
             COMBOBOX_MODE.Items.Clear();
             if (mode != 2)
-                COMBOBOX_MODE.Items.Add(new MyItem("RS-232", (byte)0x08));
+                COMBOBOX_MODE.Items.Add(new MyItem("RS-232", Constants.RS232));
             if (mode != 1)
             {
-                COMBOBOX_MODE.Items.Add(new MyItem("RS-422", (byte)0x00));
-                COMBOBOX_MODE.Items.Add(new MyItem("RS-485 4W", (byte)0x01));
-                COMBOBOX_MODE.Items.Add(new MyItem("RS-485 2W with echo", (byte)0x02));
-                COMBOBOX_MODE.Items.Add(new MyItem("RS-485 2W without echo", (byte)0x03));
+                COMBOBOX_MODE.Items.Add(new MyItem("RS-422", Constants.RS422));
+                COMBOBOX_MODE.Items.Add(new MyItem("RS-485 4W", Constants.RS485_4W));
+                COMBOBOX_MODE.Items.Add(new MyItem("RS-485 2W with echo", Constants.RS485_2W_ECHO));
+                COMBOBOX_MODE.Items.Add(new MyItem("RS-485 2W without echo", Constants.RS485_2W_NECHO));
             }
             COMBOBOX_MODE.SelectedIndex = -1;
         }
@@ -518,7 +518,7 @@ namespace NCOM_CONFIG
             // This fixed four-byte request is broadcast to port 3017. Devices answer it with the
             // locator reply parsed below.
             byte[] sendbuf = new byte[4] { 255, 4, 226, 27 };
-            BroadcastMessage(sendbuf, 3017);
+            BroadcastMessage(sendbuf, Constants.Locator_Port);
             // The sleep gives units time to answer the broadcast before reading starts. Later
             // replies are still read until each socket's receive timeout.
             Thread.Sleep(200);         // a delay for receiving the responds

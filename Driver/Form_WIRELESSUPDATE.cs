@@ -154,7 +154,7 @@ namespace Driver
                 // A reply is 64 bytes and may come in pieces; a connection that closes first
                 // fails the read.
                 int got = 0, n;
-                while (got < 64 && (n = serverStream.Read(ReadReportBuffer, got, 1024 - got)) > 0)
+                while (got < 64 && (n = serverStream.Read(ReadReportBuffer, got, Update_Constants.MAX_PACKET - got)) > 0)
                     got += n;
                 isok = got >= 64;
             }
@@ -175,9 +175,9 @@ namespace Driver
         Boolean WriteData()
         {
             byte[] tbuf = new byte[1516];
-            System.Buffer.BlockCopy(WriteReportBuffer, 1, tbuf, 0, 1024);
+            System.Buffer.BlockCopy(WriteReportBuffer, 1, tbuf, 0, Update_Constants.MAX_PACKET);
 
-            int len = 1024;
+            int len = Update_Constants.MAX_PACKET;
             
             try
             { serverStream.Write(tbuf, 0, len); }
