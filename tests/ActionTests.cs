@@ -4,7 +4,7 @@ using Xunit;
 
 namespace NCOM_CONFIG.Tests
 {
-    /// <summary>Jobs 6 to 8: web page, reboot and factory defaults.</summary>
+    /// <summary>Web page, reboot and factory defaults.</summary>
     public class ActionTests
     {
         [Fact]

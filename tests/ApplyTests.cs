@@ -3,7 +3,7 @@ using Xunit;
 
 namespace NCOM_CONFIG.Tests
 {
-    /// <summary>Job 4: Apply name and address, by the web pages or by the UDP frame.</summary>
+    /// <summary>Apply name and address, by the web pages or by the UDP frame.</summary>
     public class ApplyTests
     {
         static string Static(DeviceList d)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace NCOM_CONFIG.Tests
 {
-    /// <summary>Jobs 11 and 12: export a device's configuration to XML and import it back.</summary>
+    /// <summary>Export a device's configuration to XML and import it back.</summary>
     public class ConfigurationFileTests
     {
         static string Export(App app, string device, string file)

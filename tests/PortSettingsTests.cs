@@ -4,7 +4,7 @@ using Xunit;
 
 namespace NCOM_CONFIG.Tests
 {
-    /// <summary>Job 5: the Update button beside "Set Default" saves the chosen port.</summary>
+    /// <summary>The Update button beside "Set Default" saves the chosen port.</summary>
     public class PortSettingsTests
     {
         [Fact]

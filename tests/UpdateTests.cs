@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NCOM_CONFIG.Tests
 {
-    /// <summary>Jobs 9 and 10: firmware update of wireless and wired models.</summary>
+    /// <summary>Firmware update of wireless and wired models.</summary>
     public class UpdateTests
     {
         static readonly byte[] Firmware = Enumerable.Range(0, 3000).Select(i => (byte)(i * 7 + i / 256)).ToArray();

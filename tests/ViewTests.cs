@@ -7,7 +7,7 @@ using Xunit;
 
 namespace NCOM_CONFIG.Tests
 {
-    /// <summary>Jobs 2, 3 and 13: search, view a device, close.</summary>
+    /// <summary>Search, view a device, close.</summary>
     public class ViewTests
     {
         [Fact]
