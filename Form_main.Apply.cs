@@ -43,7 +43,6 @@ namespace NCOM_CONFIG
         
         private void button1_Click(object sender, EventArgs e)
         {
-            int lb = DEV_NUMBER;          
             bool subflag = false;
             string deviceName = text_NAME.Text; 
 
@@ -56,9 +55,9 @@ namespace NCOM_CONFIG
             bool sameSubnet = true;
             // The adapter at the same index as the selected device is the one it was found
             // through; its mask decides whether the device is directly reachable.
-            IPAddress NIC_subnet = GetSubnetMask(NETInterface[lb]);
+            IPAddress NIC_subnet = GetSubnetMask(NETInterface[DEV_NUMBER]);
 
-                byte[] ipAddress = NETInterface[lb].GetAddressBytes();
+                byte[] ipAddress = NETInterface[DEV_NUMBER].GetAddressBytes();
                 byte[] subnetMask = NIC_subnet.GetAddressBytes();
                 byte[] network = new byte[4];
                 byte[] deviceNetwork = new byte[4];
@@ -72,8 +71,8 @@ namespace NCOM_CONFIG
                 // The device's network address, compared byte for byte with the PC's.
                 for(int i=0; i<4; i++)
                 {
-                    deviceNetwork[i] = DevicesList[lb].IP[i];
-                    deviceNetwork[i] &= DevicesList[lb].subnet[3-i];
+                    deviceNetwork[i] = DevicesList[DEV_NUMBER].IP[i];
+                    deviceNetwork[i] &= DevicesList[DEV_NUMBER].subnet[3-i];
                 }
 
                 // Any differing byte means the device is on another network than this adapter, so
@@ -101,11 +100,11 @@ namespace NCOM_CONFIG
                     // subflag records whether the chosen mode differs from the device's current
                     // mode. Flag 0x80 means static addressing; index 0 of text_TYPE selects
                     // static.
-                    if ((text_TYPE.SelectedIndex == 0) && (DevicesList[lb].flag != 0x80))
+                    if ((text_TYPE.SelectedIndex == 0) && (DevicesList[DEV_NUMBER].flag != 0x80))
                     {
                         subflag = true;
                     }
-                    if ((text_TYPE.SelectedIndex == 1) && (DevicesList[lb].flag == 0x80))
+                    if ((text_TYPE.SelectedIndex == 1) && (DevicesList[DEV_NUMBER].flag == 0x80))
                     {
                         subflag = true;
                     }
@@ -188,7 +187,7 @@ namespace NCOM_CONFIG
                             return;
                         }
 
-                        if ((text_TYPE.SelectedIndex == 0) && (DevicesList[lb].flag != 0x80))
+                        if ((text_TYPE.SelectedIndex == 0) && (DevicesList[DEV_NUMBER].flag != 0x80))
                         {
                             if (MessageBox.Show("Are you sure you want to change DHCP/AUTOIP to Static IP?", "NCOM Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                             {
@@ -200,7 +199,7 @@ namespace NCOM_CONFIG
                             // unchanged.
                             Chg_DEV.flag = 0x80;
                         }
-                        else if ((text_TYPE.SelectedIndex == 1) && (DevicesList[lb].flag == 0x80))
+                        else if ((text_TYPE.SelectedIndex == 1) && (DevicesList[DEV_NUMBER].flag == 0x80))
                         {
                             if (MessageBox.Show("Are you sure you want to change Static IP to DHCP/AUTOIP?", "NCOM Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                             {
@@ -218,7 +217,7 @@ namespace NCOM_CONFIG
 
                             // The mode is not being switched, so the flag stays as it is. The
                             // static settings that were entered are sent either way.
-                            Chg_DEV.flag = DevicesList[lb].flag;
+                            Chg_DEV.flag = DevicesList[DEV_NUMBER].flag;
                         }
 
                         Chg_DEV.Name = text_NAME.Text;
@@ -312,12 +311,12 @@ namespace NCOM_CONFIG
             //TCP Change IP & DEVICE NAME
 
             //Change DEVICE NAME
-            if (DevicesList[lb].Name.CompareTo(deviceName) !=0)
+            if (DevicesList[DEV_NUMBER].Name.CompareTo(deviceName) !=0)
             {
                 if (MessageBox.Show("Are you sure you want to change the server name?", "NCOM Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     //REQUEST TO CHANGE DEVICE NAME 
-                    string uriForName = string.Format("http://{0}.{1}.{2}.{3}/misc.cgi?modname={4}&", DevicesList[lb].IP[0], DevicesList[lb].IP[1], DevicesList[lb].IP[2], DevicesList[lb].IP[3], Uri.EscapeDataString(deviceName));
+                    string uriForName = string.Format("http://{0}.{1}.{2}.{3}/misc.cgi?modname={4}&", DevicesList[DEV_NUMBER].IP[0], DevicesList[DEV_NUMBER].IP[1], DevicesList[DEV_NUMBER].IP[2], DevicesList[DEV_NUMBER].IP[3], Uri.EscapeDataString(deviceName));
 
                     // Each web request here is preceded by a forced collection and sets KeepAlive
                     // to false, so no pooled connection is reused between the rename and the
@@ -346,17 +345,17 @@ namespace NCOM_CONFIG
             }
 
             // Change DHCP/AUTOIP - Static IP
-            if ((text_TYPE.SelectedIndex == 0) && (DevicesList[lb].flag != 0x80))
+            if ((text_TYPE.SelectedIndex == 0) && (DevicesList[DEV_NUMBER].flag != 0x80))
             {
                 subflag = true;
             }
-            if ((text_TYPE.SelectedIndex == 1) && (DevicesList[lb].flag == 0x80))
+            if ((text_TYPE.SelectedIndex == 1) && (DevicesList[DEV_NUMBER].flag == 0x80))
             {
                 subflag = true;
             }         
                          
             //static ip, subnet, gateway
-            if (DevicesList[lb].flag == 0x80) //tStatic
+            if (DevicesList[DEV_NUMBER].flag == 0x80) //tStatic
             {
                 if (subflag)
                 {
@@ -364,7 +363,7 @@ namespace NCOM_CONFIG
                     {
                         // staticip=0 switches the device to automatic addressing; no address
                         // fields are sent with it.
-                        string uriForIPSettings1 = string.Format("http://{0}.{1}.{2}.{3}/ip.cgi?staticip=0", DevicesList[lb].IP[0], DevicesList[lb].IP[1], DevicesList[lb].IP[2], DevicesList[lb].IP[3]);
+                        string uriForIPSettings1 = string.Format("http://{0}.{1}.{2}.{3}/ip.cgi?staticip=0", DevicesList[DEV_NUMBER].IP[0], DevicesList[DEV_NUMBER].IP[1], DevicesList[DEV_NUMBER].IP[2], DevicesList[DEV_NUMBER].IP[3]);
 
                         GC.Collect();
                         HttpWebRequest request_setips1 = (HttpWebRequest)WebRequest.Create(uriForIPSettings1);
@@ -477,7 +476,7 @@ namespace NCOM_CONFIG
                     {
                         // Here the octets are sent in the order they were typed (sip1 is the first
                         // octet), unlike the reversed order in the broadcast frame.
-                        string uriForIPSettings1 = string.Format("http://{0}.{1}.{2}.{3}/", DevicesList[lb].IP[0], DevicesList[lb].IP[1], DevicesList[lb].IP[2], DevicesList[lb].IP[3]) +
+                        string uriForIPSettings1 = string.Format("http://{0}.{1}.{2}.{3}/", DevicesList[DEV_NUMBER].IP[0], DevicesList[DEV_NUMBER].IP[1], DevicesList[DEV_NUMBER].IP[2], DevicesList[DEV_NUMBER].IP[3]) +
                             string.Format("ip.cgi?staticip=1&sip1={0}&sip2={1}&sip3={2}&sip4={3}&mip1={4}&mip2={5}&mip3={6}&mip4={7}&gip1={8}&gip2={9}&gip3={10}&gip4={11}",
                             static_IP[0], static_IP[1], static_IP[2], static_IP[3], subnet[0], subnet[1], subnet[2], subnet[3], gateway[0], gateway[1], gateway[2], gateway[3]);
 
@@ -584,7 +583,7 @@ namespace NCOM_CONFIG
 
                     if (MessageBox.Show("Are you sure you want to change DHCP/AUTOIP to Static IP?", "NCOM Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        string uriForIPSettings1 = string.Format("http://{0}.{1}.{2}.{3}/", DevicesList[lb].IP[0], DevicesList[lb].IP[1], DevicesList[lb].IP[2], DevicesList[lb].IP[3]) +
+                        string uriForIPSettings1 = string.Format("http://{0}.{1}.{2}.{3}/", DevicesList[DEV_NUMBER].IP[0], DevicesList[DEV_NUMBER].IP[1], DevicesList[DEV_NUMBER].IP[2], DevicesList[DEV_NUMBER].IP[3]) +
                             string.Format("ip.cgi?staticip=1&sip1={0}&sip2={1}&sip3={2}&sip4={3}&mip1={4}&mip2={5}&mip3={6}&mip4={7}&gip1={8}&gip2={9}&gip3={10}&gip4={11}",
                             static_IP[0], static_IP[1], static_IP[2], static_IP[3], subnet[0], subnet[1], subnet[2], subnet[3], gateway[0], gateway[1], gateway[2], gateway[3]);
 

@@ -309,12 +309,12 @@ namespace NCOM_CONFIG
             else
                 LBUF_INFO.Visible = LTIME_INFO.Visible = NET_UDP_BUF.Visible = NET_UDP_TIME.Visible = LNET_UDP_BUF.Visible = LNET_UDP_TIME.Visible = false;
             //GUI COM
-            Device_Settings MyTemp = new Device_Settings();
+            Device_Settings portSettings = new Device_Settings();
             // Mode 0 decodes the raw settings as serial, while SetCANTab passes 1. The port shown
             // is PORT.SelectedIndex, not necessarily port 0.
-            SettingsDecode(0, DevicesList[DEV_NUMBER].settings, ref MyTemp, PORT.SelectedIndex);
-            SetUDPBUF(DevicesList[DEV_NUMBER].udpsettings, ref MyTemp, PORT.SelectedIndex);
-            COM.Add(MyTemp);
+            SettingsDecode(0, DevicesList[DEV_NUMBER].settings, ref portSettings, PORT.SelectedIndex);
+            SetUDPBUF(DevicesList[DEV_NUMBER].udpsettings, ref portSettings, PORT.SelectedIndex);
+            COM.Add(portSettings);
 
             //mode combobox
             if (DevicesList[n].ID[1] == Constants.WithoutSW || DevicesList[n].ID[1] == Constants.RS422485WithoutSW || DevicesList[n].ID[1] == Constants.RS232WithoutSW)
@@ -330,41 +330,41 @@ namespace NCOM_CONFIG
             {
                 // RS422/485 devices use the four-entry mode list. All other serial devices use the
                 // list whose first entry corresponds to raw value 8.
-                COMBOBOX_MODE.SelectedIndex = COM_MODE_Index(MyTemp.SERIAL_MODE, 2);
+                COMBOBOX_MODE.SelectedIndex = COM_MODE_Index(portSettings.SERIAL_MODE, 2);
             }
             else
             {
-                COMBOBOX_MODE.SelectedIndex = COM_MODE_Index(MyTemp.SERIAL_MODE, 1);
+                COMBOBOX_MODE.SelectedIndex = COM_MODE_Index(portSettings.SERIAL_MODE, 1);
 
             }
 
-            COMBOBOX_BR.SelectedIndex = COM_BAUD_Index(MyTemp.Baud);
-            COMBOBOX_DATABITS.SelectedIndex = COM_DATA_Index(MyTemp.Data_size);
-            COMBOBOX_STOP.SelectedIndex = COM_STOP_Index(MyTemp.Stop);
-            COMBOBOX_PARITY.SelectedIndex = COM_PARITY_Index(MyTemp.Parity);
-            COMBOBOX_FLOW.SelectedIndex = COM_FLOW_Index(MyTemp.Flow);
+            COMBOBOX_BR.SelectedIndex = COM_BAUD_Index(portSettings.Baud);
+            COMBOBOX_DATABITS.SelectedIndex = COM_DATA_Index(portSettings.Data_size);
+            COMBOBOX_STOP.SelectedIndex = COM_STOP_Index(portSettings.Stop);
+            COMBOBOX_PARITY.SelectedIndex = COM_PARITY_Index(portSettings.Parity);
+            COMBOBOX_FLOW.SelectedIndex = COM_FLOW_Index(portSettings.Flow);
 
-            COMBOBOX_NETMODE.SelectedIndex = NET_MODE_Index(MyTemp.NET_MODE);
-            COMBOBOX_UDPMODE.SelectedIndex = MyTemp.UdpMode;
+            COMBOBOX_NETMODE.SelectedIndex = NET_MODE_Index(portSettings.NET_MODE);
+            COMBOBOX_UDPMODE.SelectedIndex = portSettings.UdpMode;
 
 
-            COMBOBOX_NET_LPORT.Text = MyTemp.Localport.ToString();
+            COMBOBOX_NET_LPORT.Text = portSettings.Localport.ToString();
 
-            COMBOBOX_NET_DST_PORT.Text = MyTemp.RemotePort.ToString();
+            COMBOBOX_NET_DST_PORT.Text = portSettings.RemotePort.ToString();
             // RemoteIP and the UDP addresses are stored in reverse order, like the gateway, so
             // index 3 is printed first.
-            COMBOBOX_NET_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.RemoteIP[3], MyTemp.RemoteIP[2], MyTemp.RemoteIP[1], MyTemp.RemoteIP[0]);
-            COMBOBOX_NET_TIMEOUT.Text = MyTemp.Timeout.ToString();
-            COMBOBOX_NET_KEEP.Text = MyTemp.KeepAlive.ToString();
+            COMBOBOX_NET_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", portSettings.RemoteIP[3], portSettings.RemoteIP[2], portSettings.RemoteIP[1], portSettings.RemoteIP[0]);
+            COMBOBOX_NET_TIMEOUT.Text = portSettings.Timeout.ToString();
+            COMBOBOX_NET_KEEP.Text = portSettings.KeepAlive.ToString();
 
-            COMBOBOX_NET_UDP_LPORT.Text = MyTemp.UdpLocalPort.ToString();
-            COMBOBOX_NET_UDP_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpRemoteIP[3], MyTemp.UdpRemoteIP[2], MyTemp.UdpRemoteIP[1], MyTemp.UdpRemoteIP[0]);
-            COMBOBOX_NET_UDP_DST_PORT.Text = MyTemp.UdpRemotePort.ToString();
-            COMBOBOX_NET_UDP_MULTI.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpMultiIP[3], MyTemp.UdpMultiIP[2], MyTemp.UdpMultiIP[1], MyTemp.UdpMultiIP[0]);
+            COMBOBOX_NET_UDP_LPORT.Text = portSettings.UdpLocalPort.ToString();
+            COMBOBOX_NET_UDP_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", portSettings.UdpRemoteIP[3], portSettings.UdpRemoteIP[2], portSettings.UdpRemoteIP[1], portSettings.UdpRemoteIP[0]);
+            COMBOBOX_NET_UDP_DST_PORT.Text = portSettings.UdpRemotePort.ToString();
+            COMBOBOX_NET_UDP_MULTI.Text = string.Format("{0}.{1}.{2}.{3}", portSettings.UdpMultiIP[3], portSettings.UdpMultiIP[2], portSettings.UdpMultiIP[1], portSettings.UdpMultiIP[0]);
             if (DevicesList[DEV_NUMBER].udp == 161)//udp buffer size setting
             {
-                NET_UDP_BUF.Text = MyTemp.UdpBuffer.ToString();
-                NET_UDP_TIME.Text = MyTemp.UdpTimeout.ToString();
+                NET_UDP_BUF.Text = portSettings.UdpBuffer.ToString();
+                NET_UDP_TIME.Text = portSettings.UdpTimeout.ToString();
             }
             else
             {
@@ -400,15 +400,15 @@ namespace NCOM_CONFIG
             else
                 LBUF_INFO.Visible = LTIME_INFO.Visible = NET_UDP_BUF.Visible = NET_UDP_TIME.Visible = LNET_UDP_BUF.Visible = LNET_UDP_TIME.Visible = false;
             //GUI COM
-            Device_Settings MyTemp = new Device_Settings();
-            SettingsDecode(1, DevicesList[DEV_NUMBER].settings, ref MyTemp, PORT.SelectedIndex);            
-            SetUDPBUF(DevicesList[DEV_NUMBER].udpsettings, ref MyTemp, PORT.SelectedIndex);
-            COM.Add(MyTemp);
+            Device_Settings portSettings = new Device_Settings();
+            SettingsDecode(1, DevicesList[DEV_NUMBER].settings, ref portSettings, PORT.SelectedIndex);            
+            SetUDPBUF(DevicesList[DEV_NUMBER].udpsettings, ref portSettings, PORT.SelectedIndex);
+            COM.Add(portSettings);
 
             COMBOBOX_MODE.Enabled = true;
             if (DevicesList[n].ID[1] == Constants.RS422485WithoutSW || DevicesList[n].ID[1] == Constants.RS422485WithSW)
             {
-                COMBOBOX_MODE.SelectedIndex = COM_MODE_Index(MyTemp.SERIAL_MODE, 2);
+                COMBOBOX_MODE.SelectedIndex = COM_MODE_Index(portSettings.SERIAL_MODE, 2);
             }
             else
             {
@@ -419,41 +419,41 @@ namespace NCOM_CONFIG
             
             // CAN mode, bitrate and timestamp raw values are used directly as combo box indexes,
             // so they must be within the item count, or the setter throws.
-            CAN_MODE.SelectedIndex = MyTemp.CAN_MODE;
-            CAN_BITRATE.SelectedIndex = MyTemp.CAN_Bitrate;
+            CAN_MODE.SelectedIndex = portSettings.CAN_MODE;
+            CAN_BITRATE.SelectedIndex = portSettings.CAN_Bitrate;
             // The mask and filter are shown as 8 hex digits, so 0x7FF becomes "000007FF".
-            CAN_MASK.Text = string.Format("{0:X8}", MyTemp.CAN_Mask);
-            CAN_FILTER.Text = string.Format("{0:X8}", MyTemp.CAN_Filter);
-            CAN_TS.SelectedIndex = MyTemp.CAN_Timestamp;
+            CAN_MASK.Text = string.Format("{0:X8}", portSettings.CAN_Mask);
+            CAN_FILTER.Text = string.Format("{0:X8}", portSettings.CAN_Filter);
+            CAN_TS.SelectedIndex = portSettings.CAN_Timestamp;
 
-            COMBOBOX_NETMODE.SelectedIndex = NET_MODE_Index(MyTemp.NET_MODE);
-            COMBOBOX_UDPMODE.SelectedIndex = MyTemp.UdpMode;
+            COMBOBOX_NETMODE.SelectedIndex = NET_MODE_Index(portSettings.NET_MODE);
+            COMBOBOX_UDPMODE.SelectedIndex = portSettings.UdpMode;
 
-            COMBOBOX_NET_LPORT.Text = MyTemp.Localport.ToString();
+            COMBOBOX_NET_LPORT.Text = portSettings.Localport.ToString();
 
-            COMBOBOX_NET_DST_PORT.Text = MyTemp.RemotePort.ToString();
-            if (MyTemp.RemoteIP != null)
+            COMBOBOX_NET_DST_PORT.Text = portSettings.RemotePort.ToString();
+            if (portSettings.RemoteIP != null)
             {
-                COMBOBOX_NET_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.RemoteIP[3], MyTemp.RemoteIP[2], MyTemp.RemoteIP[1], MyTemp.RemoteIP[0]);
+                COMBOBOX_NET_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", portSettings.RemoteIP[3], portSettings.RemoteIP[2], portSettings.RemoteIP[1], portSettings.RemoteIP[0]);
             }
 
-            COMBOBOX_NET_TIMEOUT.Text = MyTemp.Timeout.ToString();
-            COMBOBOX_NET_KEEP.Text = MyTemp.KeepAlive.ToString();
+            COMBOBOX_NET_TIMEOUT.Text = portSettings.Timeout.ToString();
+            COMBOBOX_NET_KEEP.Text = portSettings.KeepAlive.ToString();
 
-            COMBOBOX_NET_UDP_LPORT.Text = MyTemp.UdpLocalPort.ToString();
-            if (MyTemp.UdpRemoteIP != null)
+            COMBOBOX_NET_UDP_LPORT.Text = portSettings.UdpLocalPort.ToString();
+            if (portSettings.UdpRemoteIP != null)
             {
-                COMBOBOX_NET_UDP_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpRemoteIP[3], MyTemp.UdpRemoteIP[2], MyTemp.UdpRemoteIP[1], MyTemp.UdpRemoteIP[0]);
+                COMBOBOX_NET_UDP_DST_IP.Text = string.Format("{0}.{1}.{2}.{3}", portSettings.UdpRemoteIP[3], portSettings.UdpRemoteIP[2], portSettings.UdpRemoteIP[1], portSettings.UdpRemoteIP[0]);
             }            
-            COMBOBOX_NET_UDP_DST_PORT.Text = MyTemp.UdpRemotePort.ToString();
-            if (MyTemp.UdpMultiIP != null)
+            COMBOBOX_NET_UDP_DST_PORT.Text = portSettings.UdpRemotePort.ToString();
+            if (portSettings.UdpMultiIP != null)
             {
-                COMBOBOX_NET_UDP_MULTI.Text = string.Format("{0}.{1}.{2}.{3}", MyTemp.UdpMultiIP[3], MyTemp.UdpMultiIP[2], MyTemp.UdpMultiIP[1], MyTemp.UdpMultiIP[0]);
+                COMBOBOX_NET_UDP_MULTI.Text = string.Format("{0}.{1}.{2}.{3}", portSettings.UdpMultiIP[3], portSettings.UdpMultiIP[2], portSettings.UdpMultiIP[1], portSettings.UdpMultiIP[0]);
             }            
             if (DevicesList[DEV_NUMBER].udp == 161)//udp buffer size setting
             {
-                NET_UDP_BUF.Text = MyTemp.UdpBuffer.ToString();
-                NET_UDP_TIME.Text = MyTemp.UdpTimeout.ToString();
+                NET_UDP_BUF.Text = portSettings.UdpBuffer.ToString();
+                NET_UDP_TIME.Text = portSettings.UdpTimeout.ToString();
             }
             else
             {

@@ -89,16 +89,16 @@ namespace Driver
         byte[] tempbuf;
        
         int CNT = 0;
-        Form_main sm;
+        Form_main mainForm;
         byte[] DEVICEID = new byte[2];
         bool Connected=false;
 
         public Form_WIRELESSUPDATE(Form_main searchform)
         {
 
-            sm = searchform;
-            IPSTR = sm.UPDATEIP;
-            System.Array.Copy(sm.UPDATEID, 0, DEVICEID, 0, 2);
+            mainForm = searchform;
+            IPSTR = mainForm.UPDATEIP;
+            System.Array.Copy(mainForm.UPDATEID, 0, DEVICEID, 0, 2);
             InitializeComponent();
         }
         
@@ -106,9 +106,9 @@ namespace Driver
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
             
-            if(sm.LastFWPATH != string.Empty)
+            if(mainForm.LastFWPATH != string.Empty)
             {
-                openFileDialog.InitialDirectory = sm.LastFWPATH;
+                openFileDialog.InitialDirectory = mainForm.LastFWPATH;
             }
             else
             {
@@ -119,7 +119,7 @@ namespace Driver
             openFileDialog.ShowDialog();
             textBox_file.Text = openFileDialog.FileName;
             if (openFileDialog.FileName != string.Empty)
-                sm.LastFWPATH = System.IO.Path.GetDirectoryName(openFileDialog.FileName);
+                mainForm.LastFWPATH = System.IO.Path.GetDirectoryName(openFileDialog.FileName);
         } //Button_FILE
               
         /// <summary>
