@@ -1,4 +1,3 @@
-using System;
 using System.Net;
 using System.Net.Sockets;
 using NCOM_CONFIG;
@@ -19,25 +18,12 @@ namespace Driver
         }
 
         /// <summary>
-        /// Same connect as the base, with the client bound to the adapter address and a free port,
-        /// as SendMSG_UDP binds its socket.
+        /// The client is bound to the adapter address and a free port, as SendMSG_UDP binds its
+        /// socket.
         /// </summary>
-        protected override Boolean DetectDevice()
+        protected override TcpClient NewClient()
         {
-            clientSocket = new TcpClient(new IPEndPoint(adapter, 0));
-
-            try
-            {
-                clientSocket.Connect(IPSTR, 1325);
-            }
-            catch
-            {
-                clientSocket.Close();
-                return false;
-            }
-            serverStream = clientSocket.GetStream();
-
-            return true;
+            return new TcpClient(new IPEndPoint(adapter, 0));
         }
     }
 }

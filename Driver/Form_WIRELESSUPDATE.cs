@@ -63,9 +63,9 @@ namespace Driver
     
     public partial class Form_WIRELESSUPDATE : System.Windows.Forms.Form
     {
-        protected String IPSTR;
-        protected TcpClient clientSocket;
-        protected NetworkStream serverStream;
+        String IPSTR;
+        TcpClient clientSocket;
+        NetworkStream serverStream;
         /// <summary>
         /// Advanced once per packet sent and once per reply read, so each exchange uses up two
         /// numbers.
@@ -351,12 +351,20 @@ namespace Driver
         }
         
         /// <summary>
+        /// The client for the update connection; a wired model's dialog binds it to its adapter.
+        /// </summary>
+        protected virtual TcpClient NewClient()
+        {
+            return new TcpClient();
+        }
+
+        /// <summary>
         /// One blocking connect attempt to TCP port 1325 on the UI thread. On success, serverStream
         /// becomes the stream that every packet uses. Each call creates a new TcpClient.
         /// </summary>
-        protected virtual Boolean DetectDevice()
+        Boolean DetectDevice()
         {
-            clientSocket = new TcpClient();
+            clientSocket = NewClient();
 
             try 
             {
